@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ParticleSortLayer : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

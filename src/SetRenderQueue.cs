@@ -1,0 +1,18 @@
+using UnityEngine;
+
+[AddComponentMenu("Rendering/SetRenderQueue")]
+public class SetRenderQueue : MonoBehaviour
+{
+	[SerializeField]
+	protected int[] m_queues = new int[]{3000};
+
+	protected void Awake(){
+
+		Material[] materials = GetComponent<Renderer>().materials;
+		// Pairs materials with queues by index; whichever array is longer has its extra entries
+		// left unchanged.
+		for( int i = 0; i < materials.Length && i < m_queues.Length; ++i ){
+			materials[i].renderQueue = m_queues[i];
+		}
+	}
+}
