@@ -1,11 +1,8 @@
 using System;
 using UnityEngine;
 
-using SmartIAPLib;
 using UnityEngine.Advertisements;
 
-public delegate void UserPurchasedRemoveAdsDelegate(bool purchased);
-public delegate void UserPurchaseCompleteDelegate(bool purchased);
 
 public class PurchaseManager  {
 

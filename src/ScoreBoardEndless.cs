@@ -1,5 +1,4 @@
 using UnityEngine;
-using SmartLocalization;
 
 /**
  * Class should manage the UI for the endless scorekeeper.
