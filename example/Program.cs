@@ -3,7 +3,7 @@
 // command line and prints what happens.
 //
 //   dotnet run --project example -- [--prefs FILE] [--platform android|iphone] [SCENE] [STEP...]
-//   STEP: frames:N | seconds:S | tap:left | tap:right | click:Component.method[:arg] | gui:LABEL
+//   STEP: frames:N | seconds:S | tap:left | tap:right | click:Component[@object].method[:arg] | gui:LABEL
 using System;
 using System.Linq;
 using System.Reflection;
@@ -31,6 +31,7 @@ public static class Program
 			else if (args[i] == "--platform") Host.Platform = args[i + 1] == "iphone" ? RuntimePlatform.IPhonePlayer : RuntimePlatform.Android;
 		}
 		Host.LoadScene(i < args.Length && !args[i].Contains(':') ? args[i++] : FirstScene);
+		Host.Frame();
 		if (i == args.Length) Host.Frames(300);
 		for (; i < args.Length; i++) Step(args[i]);
 		PrintScreen();
@@ -38,7 +39,7 @@ public static class Program
 
 	public static void Step(string step)
 	{
-		string[] part = step.Split(':');
+		string[] part = step.Split(':', 3);
 		switch (part[0])
 		{
 			case "frames": Host.Frames(int.Parse(part[1])); break;
@@ -60,12 +61,15 @@ public static class Program
 		Host.Frame();
 	}
 
-	/// <summary>What a wired button does: calls the public handler on the scene's component, then runs a frame.</summary>
+	/// <summary>What a wired button does: calls the public handler on the scene's component (on the
+	/// object of that name after '@'), then runs a frame.</summary>
 	public static void Click(string target, string arg)
 	{
 		string[] names = target.Split('.');
-		Type type = typeof(Scorekeeping).Assembly.GetType(names[0]);
-		UnityEngine.Object component = UnityEngine.Object.FindObjectOfType(type);
+		string[] typeAndObject = names[0].Split('@');
+		Type type = typeof(Scorekeeping).Assembly.GetType(typeAndObject[0]);
+		UnityEngine.Object component = UnityEngine.Object.FindObjectsOfType(type).Cast<Component>()
+			.FirstOrDefault(c => typeAndObject.Length == 1 || c.gameObject.name == typeAndObject[1]);
 		if (component == null) throw new InvalidOperationException("no " + names[0] + " in scene " + Host.SceneName);
 		MethodInfo method = type.GetMethods().First(m => m.Name == names[1] && m.GetParameters().Length == (arg == null ? 0 : 1));
 		object[] values = arg == null ? new object[0] : new[] { Convert.ChangeType(arg, method.GetParameters()[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) };
@@ -73,11 +77,11 @@ public static class Program
 		Host.Frame();
 	}
 
-	/// <summary>Prints the enabled texts of active objects.</summary>
+	/// <summary>Prints the enabled texts of active objects (on a shown canvas).</summary>
 	public static void PrintScreen()
 	{
 		foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
-			if (text.enabled && !string.IsNullOrEmpty(text.text)) Host.Print("screen", text.gameObject.name + ": " + text.text);
+			if (text.enabled && (text.canvas == null || text.canvas.enabled) && !string.IsNullOrEmpty(text.text)) Host.Print("screen", text.gameObject.name + ": " + text.text);
 		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType<UILabel>())
 			if (label.enabled && !string.IsNullOrEmpty(label.text)) Host.Print("screen", label.gameObject.name + ": " + label.text);
 		foreach (string text in Host.GuiTexts) Host.Print("screen", text);

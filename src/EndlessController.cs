@@ -31,8 +31,7 @@ public class EndlessController : MonoBehaviour {
 		}
 		// Keeps two free pieces in reserve and repositions the rest.
 		while (freeCount > 2) {
-			// The integer Range excludes its max, so the last array element is never picked.
-			int index = UnityEngine.Random.Range(0, endlessComponents.Length-1);
+			int index = UnityEngine.Random.Range(0, endlessComponents.Length);
 			if (endlessComponents[index].free) {
 				freeCount--;
 				// Gap of 100-200 after the previous piece; height 90-190.

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns off bloom and three groups of objects, one stage at a time, while the fixed-step rate
-/// stays low.
+/// Turns off bloom and three groups of objects, one stage at a time, while the frame rate stays
+/// low.
 /// </summary>
 public class FramerateSuperHero : MonoBehaviour {
 
@@ -26,7 +26,7 @@ public class FramerateSuperHero : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		lastFixedUpdateTime = Time.time;
+		lastFixedUpdateTime = Time.realtimeSinceStartup;
 	}
 	
 	void OnGUI () {
@@ -40,10 +40,9 @@ public class FramerateSuperHero : MonoBehaviour {
 	void FixedUpdate(){
 		fixedUpdateCount++;
 
-		timeSinceLastFixedUpdateTime = Time.time - lastFixedUpdateTime;
-		// Time.time inside FixedUpdate moves in fixed steps, so this measures the physics rate.
+		timeSinceLastFixedUpdateTime = Time.realtimeSinceStartup - lastFixedUpdateTime;
 		fps = (int)(1f/timeSinceLastFixedUpdateTime);
-		lastFixedUpdateTime = Time.time;
+		lastFixedUpdateTime = Time.realtimeSinceStartup;
 
 		// The first 5 steps after start or after each stage are not counted, letting the rate
 		// settle.

@@ -95,11 +95,11 @@ public class InputControl : MonoBehaviour {
 
 		if (!Scorekeeping.paused && !Scorekeeping.gameover && !Scorekeeping.victory) {
 
-			if (leftIsDown)
+			if (leftIsDown && !Scorekeeping.firstInstruction)
 				ninja2.jump (true, false, false);
 
 
-			if (rightIsDown)
+			if (rightIsDown && !Scorekeeping.secondInstruction)
 				ninja1.jump (true, false, false);
 		}
 	}

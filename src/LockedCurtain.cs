@@ -5,8 +5,8 @@ public class LockedCurtain : GUIElement {
 	public UILabel contentLabel;
 
 	public void SetLevel(Level l) {
-		// _X_ in the localized text becomes the level number.
-		contentLabel.text = LocalizationManager.GetString("LockedLevelText").Replace("_X_", ""+l.levelNumber);
+		// _X_ in the localized text becomes the level number, _Y_ its world's name, _X-1_ the level before.
+		contentLabel.text = LocalizationManager.GetString("LockedLevelText").Replace("_X_", ""+l.levelNumber).Replace("_Y_", WorldsManager.Instance.GetWorld(l.worldNumber).GetWorldName()).Replace("_X-1_", ""+(l.levelNumber-1));
 	}
 
 	public void SetWorld(World w) {

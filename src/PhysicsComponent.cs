@@ -270,8 +270,8 @@ public class PhysicsComponent : FunGridComponent {
 				platform.pointFromT(platformPosition, out newPos);
 			} else if(platformPosition > platform.polyLine.totalLength && platform.right != null) {
 				//We should move to the platform right
-				platform = platform.right;
 				platformPosition -= platform.polyLine.totalLength;
+				platform = platform.right;
 				platform.pointFromT(platformPosition, out newPos);
 			} else {
 				//We have fallen off the platform somehow.

@@ -11,10 +11,13 @@ public class Scorekeeping : MonoBehaviour {
 
 	public int worldNumber;
 	public int levelNumber;
+	// Set in an endless level's scene; handed on to currentLevel.endless (CamTarget reads it).
+	public bool endless;
 
-	// Kept across scene loads: startWithIntro (read and cleared by CamTarget), introPlaying and
-	// tutorialCount. The rest are reset when a level starts.
-	public static bool startWithIntro;
+	// Kept across scene loads: startWithIntro (set at first, so the first level opened plays its
+	// intro; read and cleared by CamTarget), introPlaying and tutorialCount. The rest are reset when
+	// a level starts.
+	public static bool startWithIntro = true;
 	public static bool introPlaying;
 	public static int tutorialCount;
 
@@ -55,6 +58,7 @@ public class Scorekeeping : MonoBehaviour {
 		Instance = this;
 
 		currentLevel = WorldsManager.Instance.GetLevelInWorld(worldNumber, levelNumber);
+		currentLevel.endless = endless;
 		currentLevel.levelAchievements.Reset();
 		uiController = FindObjectOfType<UIController>();
 

@@ -11,6 +11,9 @@ public abstract class GameTest : IDisposable
 {
 	protected GameTest()
 	{
+		// The game's own statics outlive a scene, as in one run of the game: start each test afresh.
+		SoundManager.SOUNDS_ARE_ON = true;
+		SoundManager.StopMusic();
 		Host.Echo = false;
 		Host.Reset();
 		Scenes.RegisterAll();

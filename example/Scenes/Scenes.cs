@@ -13,13 +13,15 @@ public static partial class Scenes
 		RegisterBoot();
 		RegisterMenu();
 		RegisterLevels();
-		RegisterOld();
+		RegisterOldMenus();
+		RegisterOldGame();
 	}
 
 	static partial void RegisterBoot();
 	static partial void RegisterMenu();
 	static partial void RegisterLevels();
-	static partial void RegisterOld();
+	static partial void RegisterOldMenus();
+	static partial void RegisterOldGame();
 
 	/// <summary>A new object with a component of type T, under parent when one is given.</summary>
 	public static T Add<T>(string name, GameObject parent = null) where T : Component

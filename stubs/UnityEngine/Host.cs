@@ -88,6 +88,8 @@ namespace UnityEngine
 			Platform = RuntimePlatform.Android;
 			Language = LanguageFromEnvironment();
 			FrameTime = 1f / 60f;
+			UnityEngine.Advertisements.Advertisement.HostReset();
+			SmartIAP.HostReset();
 		}
 
 		public static void ResetAll()

@@ -56,8 +56,12 @@ namespace UnityEngine
 	public static class Input
 	{
 		public static Touch[] touches { get { return Host.Touches.ToArray(); } }
-		public static Vector3 mousePosition { get { return Host.MousePosition; } }
-		public static bool GetMouseButton(int button) { return Host.MouseButtons.Contains(button); }
+		// As Unity on a phone (Input.simulateMouseWithTouches): the first touch is also the mouse, its button 0 down until the touch ends.
+		public static Vector3 mousePosition { get { return Host.Touches.Count > 0 ? (Vector3)Host.Touches[0].position : Host.MousePosition; } }
+		public static bool GetMouseButton(int button)
+		{
+			return Host.MouseButtons.Contains(button) || button == 0 && Host.Touches.Exists(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled);
+		}
 		public static bool GetKey(string name) { return Host.Keys.Contains(name); }
 		public static bool GetKeyUp(string name) { return Host.KeysUp.Contains(name); }
 	}
