@@ -35,6 +35,7 @@ public static class Program
 		if (i == args.Length) Host.Frames(300);
 		for (; i < args.Length; i++) Step(args[i]);
 		PrintScreen();
+		PlayerPrefs.Save(); // as Unity does when the app quits
 	}
 
 	public static void Step(string step)

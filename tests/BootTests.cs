@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -13,14 +12,6 @@ public class BootTests : GameTest
 	public BootTests()
 	{
 		File.Delete(prefs);
-		NewProcess();
-	}
-
-	/// <summary>The game's statics as a fresh start of the app has them: no store listener yet, nothing paused.</summary>
-	static void NewProcess()
-	{
-		FunGridManager.paused = false;
-		typeof(SmartIAPListener).GetField("_instanceFound", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 	}
 
 	/// <summary>The app is closed (Unity writes PlayerPrefs then) and started again with the same prefs file.</summary>
@@ -131,9 +122,8 @@ public class BootTests : GameTest
 		Assert.Equal(language == SystemLanguage.Norwegian ? "Norsk" : "English", Localization.language);
 		Assert.Equal(jumps, new W1L1LevelAchievements().GetAchievementTexts()[0]);
 
-		Host.Build(() => Scenes.Add<Text>("Label").gameObject.AddComponent<LocalizeIt>().key = "Play");
-		Host.Frame();
-		Assert.Equal(play, GameObject.Find("Label").GetComponent<Text>().text);
+		Run("MenuNewUI");
+		AssertPrinted("[screen] PlayLabel: " + play);
 	}
 
 	[Fact]

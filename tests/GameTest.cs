@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,12 +12,33 @@ public abstract class GameTest : IDisposable
 {
 	protected GameTest()
 	{
-		// The game's own statics outlive a scene, as in one run of the game: start each test afresh.
-		SoundManager.SOUNDS_ARE_ON = true;
-		SoundManager.StopMusic();
 		Host.Echo = false;
 		Host.Reset();
+		NewProcess();
+		Host.Language = SystemLanguage.English;
 		Scenes.RegisterAll();
+	}
+
+	/// <summary>The game's own statics outlive a scene, as in one run of the app: set them as a fresh start of it has them.</summary>
+	protected static void NewProcess()
+	{
+		SoundManager.SOUNDS_ARE_ON = true;
+		SoundManager.StopMusic();
+		FunGridManager.paused = false;
+		Scorekeeping.startWithIntro = true;
+		Scorekeeping.tutorialCount = 0;
+		IntroController.introShown = false;
+		WorldsManager.Instance.selectedWorld = null;
+		SetStatic(typeof(SmartIAPListener), "_instanceFound", false);
+		SetStatic(typeof(UIManager), "firstRun", false);
+		SetStatic(typeof(AdsCanvas), "adsShown", 0);
+		SetStatic(typeof(AdsCanvas), "tiredShown", 0);
+		Host.Lines.Clear();
+	}
+
+	protected static void SetStatic(Type type, string field, object value)
+	{
+		type.GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
 	}
 
 	public void Dispose()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -10,10 +9,7 @@ public class HudTests : GameTest
 {
 	public HudTests()
 	{
-		SoundManager.SOUNDS_ARE_ON = true;
 		Scorekeeping.startWithIntro = false;
-		Scorekeeping.tutorialCount = 0;
-		AdCounts(0, 0);
 	}
 
 	// The start program's steps of a won run of a level (no intro): the twins jump the box, gap, tnt, mine
@@ -25,8 +21,8 @@ public class HudTests : GameTest
 	// AdsCanvas counts ads and promos shown in the session in statics; a new session starts with these.
 	static void AdCounts(int ads, int promos)
 	{
-		typeof(AdsCanvas).GetField("adsShown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, ads);
-		typeof(AdsCanvas).GetField("tiredShown", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, promos);
+		SetStatic(typeof(AdsCanvas), "adsShown", ads);
+		SetStatic(typeof(AdsCanvas), "tiredShown", promos);
 	}
 
 	static T Find<T>() where T : Object { return Object.FindObjectOfType<T>(); }

@@ -8,7 +8,6 @@ public class LevelTests : GameTest
 {
 	public LevelTests()
 	{
-		SoundManager.SOUNDS_ARE_ON = true;
 		Scorekeeping.startWithIntro = false;
 	}
 

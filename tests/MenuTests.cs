@@ -4,15 +4,6 @@ using Xunit;
 /// <summary>The menu scene "MenuNewUI" (J3-J8, J17) and the worlds and levels behind it (issue 4).</summary>
 public class MenuTests : GameTest
 {
-	public MenuTests()
-	{
-		// Game statics outlive Host.Reset: start with sound on and no music playing.
-		SoundManager.SOUNDS_ARE_ON = true;
-		SoundManager.StopMusic();
-		Host.Lines.Clear();
-		Host.Language = SystemLanguage.English;
-	}
-
 	static NewUIMenuController Menu { get { return Object.FindObjectOfType<NewUIMenuController>(); } }
 
 	static void Steps(params string[] steps)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,22 +7,10 @@ using Xunit;
 public class OldMenuTests : GameTest, IDisposable
 {
 	// The menus keep some state in statics for the whole run of the game; each test starts a fresh run.
-	public OldMenuTests()
-	{
-		NewRun(false);
-	}
-
 	static void NewRun(bool menuSeenBefore)
 	{
-		typeof(UIManager).GetField("firstRun", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, menuSeenBefore);
-		IntroController.introShown = false;
-		WorldsManager.Instance.selectedWorld = null;
-	}
-
-	public new void Dispose()
-	{
-		SoundManager.SOUNDS_ARE_ON = true;
-		base.Dispose();
+		NewProcess();
+		SetStatic(typeof(UIManager), "firstRun", menuSeenBefore);
 	}
 
 	static void Steps(params string[] steps)

@@ -16,7 +16,9 @@ public static partial class Scenes
 			Add<SmartIAPListener>("SmartIAPListener");
 			NewUIMenuController menu = Add<NewUIMenuController>("MenuController");
 			menu.mainMenu = Hud<CanvasController>("MainMenuCanvas", true);
+			Labels(menu.mainMenu, "Play", "Shop", "Settings", "More");
 			menu.settings = Add<Canvas>("SettingsCanvas");
+			Labels(menu.settings, "Sound", "Music", "Blood", "Back");
 			menu.about = Hud<AboutCanvas>("AboutCanvas", false);
 
 			// World 2's figures sit on its panel, hidden while the locked panel shows.
@@ -63,5 +65,11 @@ public static partial class Scenes
 			rate.AddState("DialogOut", 0.5f);
 			rate.AddTransition(Animator.AnyState, "DialogOut", "DialogOut", true);
 		});
+	}
+
+	/// <summary>Fixed labels on a canvas, each localised by its LocalizeIt from its key.</summary>
+	static void Labels(Component canvas, params string[] keys)
+	{
+		foreach (string key in keys) Add<Text>(key + "Label", canvas.gameObject).gameObject.AddComponent<LocalizeIt>().key = key;
 	}
 }
