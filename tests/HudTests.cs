@@ -12,9 +12,6 @@ public class HudTests : GameTest
 		Scorekeeping.startWithIntro = false;
 	}
 
-	// The start program's steps of a won run of a level (no intro): the twins jump the box, gap, tnt, mine
-	// and broken ice, and the rear one takes the three stars.
-	static readonly string[] winningRun = "frames:56 tap:right frames:48 tap:left frames:100 tap:left frames:20 tap:right frames:48 tap:left frames:10 tap:right frames:121 tap:left frames:457 tap:left frames:90 tap:left frames:92 tap:left frames:118".Split(' ');
 	// With no tap the front twin runs into the box (8 %); the game menu takes clicks 2.3 s later.
 	const string dieAndWaitForMenu = "frames:330";
 
@@ -63,7 +60,7 @@ public class HudTests : GameTest
 	[Fact]
 	public void AWonRunShowsAllThePercentTheStarsAndTheResultTitle()
 	{
-		Run(new[] { "LA1" }.Concat(winningRun).ToArray());
+		Run(LevelTests.Script("LA1", 1180, LevelTests.winningTaps));
 
 		AssertPrinted("[screen] scoreText: 100%");
 		AssertPrinted("[screen] title: New level unlocked!");

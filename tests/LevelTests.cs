@@ -12,7 +12,7 @@ public class LevelTests : GameTest
 	}
 
 	/// <summary>The start program's steps for a run of scene that taps at these frames (R right, L left) and ends at frame end.</summary>
-	static string[] Script(string scene, int end, params (int frame, char side)[] taps)
+	internal static string[] Script(string scene, int end, params (int frame, char side)[] taps)
 	{
 		var steps = new List<string> { scene };
 		int at = 0;
@@ -29,7 +29,7 @@ public class LevelTests : GameTest
 	// Without intro: the front twin jumps the box, the gap and into the ghost (then runs through tnt and
 	// mine); the rear one jumps the box, the first star, the gap, tnt, mine, the hole of the broken ice
 	// (second star) and the last star. 10 jumps, all three stars by the rear twin.
-	static readonly (int, char)[] winningTaps = { (56, 'R'), (106, 'L'), (208, 'L'), (230, 'R'), (280, 'L'), (292, 'R'), (415, 'L'), (874, 'L'), (966, 'L'), (1060, 'L') };
+	internal static readonly (int, char)[] winningTaps = { (56, 'R'), (106, 'L'), (208, 'L'), (230, 'R'), (280, 'L'), (292, 'R'), (415, 'L'), (874, 'L'), (966, 'L'), (1060, 'L') };
 
 	static NinjaTwin Twin(int number)
 	{
