@@ -6,13 +6,13 @@ public class AudioController : MonoBehaviour
 	public static AudioObject Play(string audioID)
 	{
 		Host.Print("audio", audioID);
-		return new AudioObject(audioID);
+		return new AudioObject();
 	}
 
 	public static AudioObject Play(string audioID, float volume)
 	{
 		Host.Print("audio", audioID + " volume " + volume);
-		return new AudioObject(audioID);
+		return new AudioObject();
 	}
 
 	public static void SetCategoryVolume(string category, float volume)
@@ -23,7 +23,7 @@ public class AudioController : MonoBehaviour
 	public static AudioObject PlayMusic(string audioID)
 	{
 		Host.Print("music", audioID);
-		return new AudioObject(audioID);
+		return new AudioObject();
 	}
 
 	public static void StopMusic()
@@ -35,7 +35,4 @@ public class AudioController : MonoBehaviour
 // The sound that a Play call started.
 public class AudioObject
 {
-	public readonly string audioID;
-
-	public AudioObject(string audioID) { this.audioID = audioID; }
 }

@@ -2,16 +2,16 @@
 using System;
 using UnityEngine;
 
-public enum SmartIAPStoreType { Unknown, GooglePlay, Amazon, AppStore }
+public enum SmartIAPStoreType { }
 
 public class SmartIAPItem
 {
-	public string sku, title, description, price, currency;
+	public string price, currency;
 }
 
 public class SmartIAPReceipt
 {
-	public string sku, purchaseTime, orderId, purchaseToken, purchaseState, packageName, originalJson, developerPayload, data;
+	public string sku, purchaseTime, orderId, purchaseState, packageName, developerPayload, data;
 }
 
 public class SmartIAP
@@ -68,20 +68,9 @@ public static class SmartIAPAgent
 	public static event Action<string> OnCompletedTransactionsFailedToRestore;
 
 	// Raise*: the stand-in raises only RaisePurchaseCancelled and RaiseCompletedTransactionsRestored itself.
-	// The others are TEST HOOKS: only a test's own call may report a store answer such as a completed purchase.
-	public static void RaiseBillingSupported(bool supported, string response) { OnBillingSupported?.Invoke(supported, response); }
-	public static void RaiseSubscriptionSupported(bool supported, string response) { OnSubscriptionSupported?.Invoke(supported, response); }
-	public static void RaiseItemDataReady() { OnItemDataReady?.Invoke(); }
-	public static void RaiseItemDataFailed(string err) { OnItemDataFailed?.Invoke(err); }
-	public static void RaiseOwnedItemReported(string sku) { OnOwnedItemReported?.Invoke(sku); }
+	// The others are TEST HOOKS: only a test's own call may report a completed purchase or a failed restore.
 	public static void RaisePurchaseCompleted(SmartIAPReceipt receipt) { OnPurchaseCompleted?.Invoke(receipt); }
-	public static void RaisePurchaseFailed(string sku, string err) { OnPurchaseFailed?.Invoke(sku, err); }
 	public static void RaisePurchaseCancelled(string sku) { OnPurchaseCancelled?.Invoke(sku); }
-	public static void RaiseItemAlreadyOwned(string sku) { OnItemAlreadyOwned?.Invoke(sku); }
-	public static void RaisePurchaseCancelledByStore(string sku) { OnPurchaseCancelledByStore?.Invoke(sku); }
-	public static void RaiseReceiptPosted(string response) { OnReceiptPosted?.Invoke(response); }
-	public static void RaiseFailedToPostReceipt(string err) { OnFailedToPostReceipt?.Invoke(err); }
-	public static void RaiseStoreDetected(SmartIAPStoreType store) { OnStoreDetected?.Invoke(store); }
 	public static void RaiseCompletedTransactionsRestored() { OnCompletedTransactionsRestored?.Invoke(); }
 	public static void RaiseCompletedTransactionsFailedToRestore(string err) { OnCompletedTransactionsFailedToRestore?.Invoke(err); }
 }

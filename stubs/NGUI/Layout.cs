@@ -29,25 +29,18 @@ public static class NGUITools
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 
-	/// <summary>Puts the active children one cell apart, in a row (or column), wrapping after maxPerLine.</summary>
+	/// <summary>Puts the active children one cell apart in rows, wrapping after maxPerLine.</summary>
 	public void Reposition()
 	{
 		int x = 0, y = 0;
 		foreach (Transform t in NGUITools.ActiveChildren(transform))
 		{
 			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z);
-			if (arrangement == Arrangement.Horizontal)
-			{
-				if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-			}
-			else if (++y >= maxPerLine && maxPerLine > 0) { y = 0; ++x; }
+			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
 		}
 	}
 }
@@ -91,10 +84,8 @@ public class UITable : MonoBehaviour
 
 public class UIScrollView : MonoBehaviour
 {
-	public enum Movement { Horizontal, Vertical }
 	public delegate void OnDragNotification();
 
-	public Movement movement = Movement.Horizontal;
 	public float scrollWheelFactor = 0.25f;
 	public OnDragNotification onDragFinished;
 	private Vector3 startPosition;
@@ -110,11 +101,11 @@ public class UIScrollView : MonoBehaviour
 		transform.localPosition = startPosition;
 	}
 
-	/// <summary>A scroll-wheel step: moves the content along its axis by delta * scrollWheelFactor * 100 units.</summary>
+	/// <summary>A scroll-wheel step: moves the content sideways by delta * scrollWheelFactor * 100 units.</summary>
 	public void Scroll(float delta)
 	{
 		float d = delta * scrollWheelFactor * 100f;
-		transform.localPosition += movement == Movement.Horizontal ? new Vector3(d, 0f, 0f) : new Vector3(0f, d, 0f);
+		transform.localPosition += new Vector3(d, 0f, 0f);
 	}
 
 	/// <summary>Host side: a finished drag of the content by `delta`, then onDragFinished, as a finger would do.</summary>
@@ -127,7 +118,6 @@ public class UIScrollView : MonoBehaviour
 
 public class UIDragScrollView : MonoBehaviour
 {
-	public UIScrollView scrollView;
 }
 
 public class SpringPanel : MonoBehaviour

@@ -30,7 +30,7 @@ namespace UnityEngine.UI
 
 	public class Selectable : MonoBehaviour
 	{
-		public enum Transition { None, ColorTint, SpriteSwap, Animation }
+		public enum Transition { ColorTint }
 
 		public Graphic targetGraphic;
 
@@ -41,7 +41,6 @@ namespace UnityEngine.UI
 		public Image image
 		{
 			get { if (targetGraphic == null) targetGraphic = GetComponent<Graphic>(); return targetGraphic as Image; }
-			set { targetGraphic = value; }
 		}
 	}
 

@@ -6,18 +6,12 @@ namespace UnityEngine
 {
 	public struct AnimatorStateInfo
 	{
-		readonly string stateName;
-
-		internal AnimatorStateInfo(string stateName, float normalizedTime, float length)
+		internal AnimatorStateInfo(float normalizedTime)
 		{
-			this.stateName = stateName;
 			this.normalizedTime = normalizedTime;
-			this.length = length;
 		}
 
 		public float normalizedTime { get; }
-		public float length { get; }
-		public bool IsName(string name) { return name == stateName; }
 	}
 
 	public class StateMachineBehaviour : ScriptableObject
@@ -79,7 +73,6 @@ namespace UnityEngine
 
 		// On a bool parameter or trigger (SetTrigger sets it true until a transition uses it); from may be AnyState.
 		public void AddTransition(string from, string to, string param, bool value, float exitTime = -1f) { Transition(from, to, param, value, exitTime); }
-		public void AddTransition(string from, string to, string param, int value, float exitTime = -1f) { Transition(from, to, param, value, exitTime); }
 		// At the end of the state (normalizedTime reaching exitTime).
 		public void AddTransition(string from, string to, float exitTime = 1f) { Transition(from, to, null, null, exitTime); }
 
@@ -97,9 +90,6 @@ namespace UnityEngine
 		public void SetBool(string name, bool value) { parameters[name] = value; triggers.Remove(name); }
 		public bool GetBool(string name) { return Get(name, false); }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return Get(name, 0); }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return Get(name, 0f); }
 		public void SetTrigger(string name) { parameters[name] = true; triggers.Add(name); }
 
 		T Get<T>(string name, T fallback) { return parameters.TryGetValue(name, out object v) && v is T t ? t : fallback; }
@@ -119,7 +109,7 @@ namespace UnityEngine
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
-			return current == null ? new AnimatorStateInfo(null, 0, 0) : new AnimatorStateInfo(current.name, stateTime / Length(current), Length(current));
+			return current == null ? new AnimatorStateInfo(0) : new AnimatorStateInfo(stateTime / Length(current));
 		}
 
 		static float Length(AnimatorStateMachine.State s) { return s.length > 0 ? s.length : 1f; }

@@ -24,7 +24,6 @@ namespace UnityEngine
 		internal AsyncOperation(string scene) { this.scene = scene; allowSceneActivation = true; }
 
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; }
 	}
 

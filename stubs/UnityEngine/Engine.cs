@@ -61,8 +61,7 @@ namespace UnityEngine
 			if (typeof(RectTransform).IsAssignableFrom(type) && go.components.Count > 0)
 				return go.transform is RectTransform ? go.transform : ReplaceTransform(go, (Transform)Create(type));
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (Type t in new[] { r.m_Type0, r.m_Type1 })
-					if (t != null && go.GetComponent(t) == null) AddComponent(go, t);
+				if (go.GetComponent(r.m_Type0) == null) AddComponent(go, r.m_Type0);
 			var c = (Component)Create(type);
 			c.go = go;
 			go.components.Add(c);
@@ -287,9 +286,7 @@ namespace UnityEngine
 		{
 			ConstructorInfo ctor = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
 			if (ctor != null) return ctor.Invoke(null);
-			object o = RuntimeHelpers.GetUninitializedObject(type);
-			(o as Object)?.NewId();
-			return o;
+			return RuntimeHelpers.GetUninitializedObject(type);
 		}
 
 		static readonly object Skip = new object();
@@ -406,10 +403,9 @@ namespace UnityEngine
 			}
 			foreach (AsyncOperation op in asyncLoads.ToArray())
 			{
-				if (!op.allowSceneActivation) { op.progress = 0.9f; continue; }
+				if (!op.allowSceneActivation) continue;
 				asyncLoads.Remove(op);
 				LoadScene(op.scene);
-				op.progress = 1f;
 				op.isDone = true;
 				break;
 			}

@@ -10,8 +10,6 @@ namespace UnityEngine
 		// asset: taken out of the scene by Host.MakePrefab; keep: DontDestroyOnLoad.
 		[NonSerialized] internal bool active = true, asset, keep;
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name) : this(name, false) { Engine.AddComponent(this, typeof(Transform)); }
 
 		// For Instantiate, which copies the Transform itself.

@@ -91,12 +91,5 @@ namespace UnityEngine
 			UnityEngine.Advertisements.Advertisement.HostReset();
 			SmartIAP.HostReset();
 		}
-
-		public static void ResetAll()
-		{
-			Reset();
-			Engine.scenes.Clear();
-			Engine.resources.Clear();
-		}
 	}
 }

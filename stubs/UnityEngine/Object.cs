@@ -6,14 +6,10 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		static int nextId;
-		[NonSerialized] internal int id = ++nextId;
 		[NonSerialized] internal bool destroyed;
 		[NonSerialized] string objectName = "";
 
 		public virtual string name { get { return objectName; } set { objectName = value; } }
-
-		public int GetInstanceID() { return id; }
 
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -45,9 +41,6 @@ namespace UnityEngine
 		public static T[] FindObjectsOfType<T>() where T : Object { return (T[])Engine.FindAll(typeof(T)); }
 		// The array's element type is the type asked for, so `as X[]` works on the result.
 		public static Object[] FindObjectsOfType(Type type) { return (Object[])Engine.FindAll(type); }
-
-		// Copies through Instantiate need a fresh object id.
-		internal void NewId() { id = ++nextId; destroyed = false; }
 	}
 
 	public class Component : Object
@@ -62,7 +55,6 @@ namespace UnityEngine
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
@@ -107,9 +99,8 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
 	public sealed class RequireComponent : Attribute
 	{
-		public Type m_Type0, m_Type1;
+		public Type m_Type0;
 		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-		public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

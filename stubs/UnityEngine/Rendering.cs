@@ -44,7 +44,7 @@ namespace UnityEngine
 		Material[] list;
 
 		public bool enabled { get; set; } = true;
-		public Material[] materials { get { return list ?? (list = new[] { new Material() }); } set { list = value; } }
+		public Material[] materials { get { return list ?? (list = new[] { new Material() }); } }
 		public string sortingLayerName { get; set; } = "Default";
 		public int sortingOrder { get; set; }
 	}

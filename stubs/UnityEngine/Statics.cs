@@ -37,7 +37,7 @@ namespace UnityEngine
 		public static int height { get { return 720; } }
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Stationary, Ended, Canceled }
 
 	public struct Touch
 	{
@@ -66,9 +66,9 @@ namespace UnityEngine
 		public static bool GetKeyUp(string name) { return Host.KeysUp.Contains(name); }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { Danish = 8, Dutch = 9, English = 10, Finnish = 13, French = 14, German = 15, Norwegian = 26, Spanish = 34, Swedish = 35, Unknown = 42 }
+	public enum SystemLanguage { English = 10, German = 15, Norwegian = 26 }
 
 	public static class Application
 	{
@@ -107,8 +107,6 @@ namespace UnityEngine
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return values.TryGetValue(key, out int v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void DeleteKey(string key) { values.Remove(key); }
-		public static void DeleteAll() { values.Clear(); }
 
 		// Writes Host.PrefsFile as "key=value" lines, if the host named one.
 		public static void Save()
