@@ -52,6 +52,12 @@ public abstract class GameTest : IDisposable
 		Program.Run(args);
 	}
 
+	/// <summary>Goes on with more of the start program's steps in the scene that runs.</summary>
+	protected static void Steps(params string[] steps)
+	{
+		foreach (string step in steps) Program.Step(step);
+	}
+
 	protected static bool Printed(string line)
 	{
 		return Host.Lines.Contains(line);

@@ -211,7 +211,7 @@ public class HudTests : GameTest
 		Program.Step("tap:left");
 		Program.Step("seconds:1.25");
 		Assert.Equal("Tap the left side to jump with the rear ninja", TutorialText);
-		foreach (string step in "tap:left seconds:0.25 tap:right seconds:0.75 tap:left seconds:1.85".Split(' ')) Program.Step(step);
+		Steps("tap:left", "seconds:0.25", "tap:right", "seconds:0.75", "tap:left", "seconds:1.85");
 		Assert.Equal("You got it!", TutorialText);
 		Assert.False(Printed("[audio] gong"));
 

@@ -6,11 +6,6 @@ public class MenuTests : GameTest
 {
 	static NewUIMenuController Menu { get { return Object.FindObjectOfType<NewUIMenuController>(); } }
 
-	static void Steps(params string[] steps)
-	{
-		foreach (string step in steps) Program.Step(step);
-	}
-
 	[Fact]
 	public void SettingsAreSavedAndApplied()
 	{

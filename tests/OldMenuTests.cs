@@ -13,11 +13,6 @@ public class OldMenuTests : GameTest, IDisposable
 		SetStatic(typeof(UIManager), "firstRun", menuSeenBefore);
 	}
 
-	static void Steps(params string[] steps)
-	{
-		foreach (string step in steps) Program.Step(step);
-	}
-
 	static T Find<T>(Func<T, bool> match) where T : UnityEngine.Object
 	{
 		return UnityEngine.Object.FindObjectsOfType<T>().First(match);
