@@ -3,7 +3,7 @@
 // command line and prints what happens.
 //
 //   dotnet run --project example -- [--prefs FILE] [--platform android|iphone] [SCENE] [STEP...]
-//   STEP: frames:N | seconds:S | tap:left | tap:right | click:Component[@object].method[:arg] | gui:LABEL
+//   STEP: frames:N | seconds:S | tap:left | tap:right | fps:N | click:Component[@object].method[:arg] | gui:LABEL
 using System;
 using System.Linq;
 using System.Reflection;
@@ -46,6 +46,7 @@ public static class Program
 			case "frames": Host.Frames(int.Parse(part[1])); break;
 			case "seconds": Host.Seconds(float.Parse(part[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 			case "tap": Tap(part[1] == "right" ? 0.75f : 0.25f); break;
+			case "fps": Host.FrameTime = 1f / int.Parse(part[1]); break;
 			case "click": Click(part[1], part.Length > 2 ? part[2] : null); break;
 			case "gui": Host.PressGui = part[1]; Host.Frame(); break;
 			default: throw new ArgumentException("unknown step " + step);

@@ -34,10 +34,7 @@ public class FramerateSuperHero : MonoBehaviour {
 			GUI.Label(new Rect(0,0,100,100), fps.ToString() + "(L" + deactivateLevel.ToString() + ")");
 		}
 	}
-	void Update () {
-	}
-
-	void FixedUpdate(){
+	void Update(){
 		fixedUpdateCount++;
 
 		timeSinceLastFixedUpdateTime = Time.realtimeSinceStartup - lastFixedUpdateTime;

@@ -158,13 +158,11 @@ public class BootTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(1f / 60f, 0)]
-	[InlineData(0.1f, 3)]
-	public void SlowFramesSwitchOffBloomThenSceneryGroups(float frameTime, int stage)
+	[InlineData("fps:45", 0)]
+	[InlineData("fps:20", 3)]
+	public void SlowFramesSwitchOffBloomThenSceneryGroups(string fps, int stage)
 	{
-		Run("Debug", "frames:10");
-		Host.FrameTime = frameTime;
-		Host.Frames(40);
+		Run("Debug", "frames:10", fps, "frames:600");
 		Assert.Equal(stage == 0, Camera.main.GetComponent<FastBloom>().enabled);
 		Assert.Equal(stage > 0, Printed("[log] FastBloom disabled"));
 		Assert.Equal(new[] { stage < 1, stage < 2, stage < 3, stage < 3 }, new[] { "Clouds", "Hills", "Trees", "Birds" }.Select(n => GameObject.Find(n) != null));
