@@ -147,13 +147,19 @@ public class Scorekeeping : MonoBehaviour {
 
 	/// <summary>
 	/// Called every frame with the front twin's progress; the first time it reaches 100 the level
-	/// is won.
+	/// is won. An endless run's score is the number of pieces dealt ahead of the twins so far.
 	/// </summary>
 	public static void setPercent(float p) {
 		bool wasCompleted = percent >= 100;
 		percent = p;
 		if (uiController != null) {
 			uiController.SetProgressPercentage(Mathf.RoundToInt(p));
+		}
+		if (currentLevel.endless && score != EndlessController.repositions) {
+			score = EndlessController.repositions;
+			if (uiController != null) {
+				uiController.scoreBoardEndless.SetScore(score);
+			}
 		}
 		if (p >= 100 && !wasCompleted) {
 			levelWon();
@@ -197,15 +203,18 @@ public class Scorekeeping : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Ends the run with the percent reached; a second call, or one after victory, changes nothing.
+	/// Ends the run with the percent reached (an endless run keeps its score and saves nothing); a
+	/// second call, or one after victory, changes nothing.
 	/// </summary>
 	public static void gameOver() {
 		if (victory || gameover) {
 			return;
 		}
 		gameover = true;
-		score = Mathf.RoundToInt(percent);
-		saveScore();
+		if (!currentLevel.endless) {
+			score = Mathf.RoundToInt(percent);
+			saveScore();
+		}
 		showResult(false);
 	}
 
@@ -218,6 +227,11 @@ public class Scorekeeping : MonoBehaviour {
 
 	private static void showResult(bool completed) {
 		if (uiController == null) {
+			return;
+		}
+		if (currentLevel.endless) {
+			uiController.gameMenu.SetDone(false, true);
+			uiController.SetUIState(UIController.UIState.DoneEndless);
 			return;
 		}
 		Level next = WorldsManager.Instance.GetNextLevel(currentLevel);

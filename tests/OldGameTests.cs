@@ -27,9 +27,12 @@ public class OldGameTests : GameTest
 	}
 
 	[Fact]
-	public void EndlessDealsPiecesAheadAndMovesThoseLeftBehind()
+	public void EndlessDealsPiecesAheadAndMovesThoseLeftBehindAndScoresThem()
 	{
+		Random.InitState(3);
 		Run("Endless", "frames:2");
+		ScoreBoardEndless board = Hud().scoreBoardEndless;
+		Assert.Equal("3", board.scoreLabel.text);
 		// All but two of the parked pieces are dealt out after the start, one after another.
 		EndlessComponent[] dealt = Object.FindObjectsOfType<EndlessComponent>().Where(p => p.transform.position.x > -3300).OrderBy(p => p.transform.position.x).ToArray();
 		Assert.Equal(3, dealt.Length);
@@ -52,8 +55,16 @@ public class OldGameTests : GameTest
 		Assert.Single(Object.FindObjectsOfType<EndlessComponent>(), p => p.transform.position.x - end >= 100 && p.transform.position.x - end <= 200);
 		Assert.Equal(2, Object.FindObjectsOfType<EndlessComponent>().Count(p => p.free));
 		Assert.Equal(4, EndlessController.repositions);
+		Assert.Equal("4", board.scoreLabel.text);
 		// The hill the camera left behind went on ahead.
 		Assert.Equal(-1500, Object.FindObjectsOfType<RepeaterComponent>().Single(h => h.name == "hill0").transform.position.x);
+
+		// A death ends the run in the endless state with its score; the level's record is not touched.
+		Program.Step("seconds:20");
+		AssertPrinted("[log] UIController going from Playing to DoneEndless");
+		Assert.Equal(EndlessController.repositions.ToString(), board.scoreLabel.text);
+		Assert.Equal("Game over", Hud().gameMenu.mainTextLabel.text);
+		Assert.Equal(0, Savings.getRecord(1, 1));
 	}
 
 	[Theory]
