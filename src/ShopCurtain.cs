@@ -41,6 +41,9 @@ public class ShopCurtain : GUIElement
 
 	private void UpdateShopButtonStates()
 	{
+		removeAdsButton.SetHasPurchasedItem(PurchaseManager.HasRemovedAds());
+		w1LvlPackButton.SetHasPurchasedItem(PurchaseManager.HasPurchasedWorldLevelPack(1));
+		w2LvlPackButton.SetHasPurchasedItem(PurchaseManager.HasPurchasedWorldLevelPack(2));
 	}
 
 	public void RemoveAdsButtonPressed()

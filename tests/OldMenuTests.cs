@@ -83,6 +83,22 @@ public class OldMenuTests : GameTest, IDisposable
 	}
 
 	[Fact]
+	public void ShopCurtainShowsBoughtItemsAsBought_OthersWithTheirPriceToBuy()
+	{
+		PlayerPrefs.SetInt("twinz_remove_ads", 1);
+		PlayerPrefs.SetInt("twinz_w2_lvlpack", 1);
+		Run("GUI_MainMenu", "frames:2", "click:UICurtainController.ShowShop", "seconds:0.5");
+		ShopCurtain shop = Curtain(c => c.shop).GetComponent<ShopCurtain>();
+		foreach (PurchaseItemButton bought in new[] { shop.removeAdsButton, shop.w2LvlPackButton })
+		{
+			Assert.Equal(new[] { false, true, false }, new[] { bought.priceLabel.gameObject.activeSelf, bought.purchasedLabel.gameObject.activeSelf, bought.buyButton.isEnabled });
+		}
+		Assert.Equal(new[] { true, false, true }, new[] { shop.w1LvlPackButton.priceLabel.gameObject.activeSelf, shop.w1LvlPackButton.purchasedLabel.gameObject.activeSelf, shop.w1LvlPackButton.buyButton.isEnabled });
+		AssertPrinted("[screen] purchasedLabel: Bought");
+		AssertPrinted("[screen] priceLabel: Buy");
+	}
+
+	[Fact]
 	public void AdsPanelToShop_DismissIsRaisedOnceWhenTheShopCloses()
 	{
 		Run("GUI_MainMenu", "frames:2");

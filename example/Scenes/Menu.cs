@@ -40,6 +40,9 @@ public static partial class Scenes
 				sword.startButton = Add<Image>("startButton", sword.gameObject).gameObject.AddComponent<Button>();
 				sword.lockedTintColor = Color.gray;
 				FillReferences(sword);
+				// Each number is drawn on its own sword state.
+				sword.levelNumber.transform.parent = sword.swordUnlocked.transform;
+				sword.levelNumberLocked.transform.parent = sword.swordLocked.transform;
 			}
 
 			menu.locked = Hud<CanvasController>("LockedCanvas", false);

@@ -15,6 +15,10 @@ public static partial class Scenes
 		{
 			UICurtainController curtains = Add<UICurtainController>("UICurtainController");
 			curtains.shop = Curtain<ShopCurtain>("Shop", curtains);
+			ShopCurtain shop = curtains.shop.GetComponent<ShopCurtain>();
+			shop.removeAdsButton = ShopItem("removeAdsButton", shop);
+			shop.w1LvlPackButton = ShopItem("w1LvlPackButton", shop);
+			shop.w2LvlPackButton = ShopItem("w2LvlPackButton", shop);
 			curtains.achievements = Curtain<AchievementsCurtain>("Achievements", curtains);
 			curtains.about = Curtain<GUIElement>("About", curtains);
 			curtains.locked = Curtain<LockedCurtain>("Locked", curtains);
@@ -126,6 +130,17 @@ public static partial class Scenes
 		GameObject curtain = Add<T>(name, controller.gameObject).gameObject;
 		curtain.SetActive(false);
 		return curtain;
+	}
+
+	/// <summary>A shop item with its button, its price label ("Buy" until the store tells a price) and the purchased label in its place once bought.</summary>
+	static PurchaseItemButton ShopItem(string name, Component shop)
+	{
+		PurchaseItemButton item = Add<PurchaseItemButton>(name, shop.gameObject);
+		item.priceLabel = Add<UILabel>("priceLabel", item.gameObject);
+		item.priceLabel.text = LocalizationManager.GetString("Buy1");
+		item.purchasedLabel = Add<UILabel>("purchasedLabel", item.gameObject);
+		item.purchasedLabel.text = LocalizationManager.GetString("Bought");
+		return item;
 	}
 
 	/// <summary>The object of c, its NGUI parts filled and tweened, taken out of the scene as a prefab.</summary>
