@@ -533,8 +533,8 @@ public class W3L2LevelAchievements : LevelAchievements {
     }
 
     public override bool FirstAchievementAccomplished() {
-        // Fails on any star, ghost or double powerup pickup; tb1 pickups are not checked.
-        return (firstNinjaStars == 0) && (secondNinjaStars == 0) && (firstNinjaGhosts == 0) && (secondNinjaGhosts == 0) && (doublePowerupCollected == 0) && levelCompleted;
+        // Fails on any star, ghost, double or tb1 powerup pickup.
+        return (firstNinjaStars == 0) && (secondNinjaStars == 0) && (firstNinjaGhosts == 0) && (secondNinjaGhosts == 0) && (doublePowerupCollected == 0) && (tb1PowerupCollected == 0) && levelCompleted;
     }
 
     public override bool SecondAchievementAccomplished() {

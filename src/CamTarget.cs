@@ -193,7 +193,7 @@ public class CamTarget : MonoBehaviour {
 				nextPos = new Vector3(ninja2.transform.position.x + offset.x, ninja2.transform.position.y + offset.y, nextZ);
 			}
 		}
-		else if (Mathf.Abs(ninja1.transform.position.x - ninja2.transform.position.x) > maxDeltaY) {
+		else if (Mathf.Abs(ninja1.transform.position.y - ninja2.transform.position.y) > maxDeltaY) {
 			if (ninja1.transform.position.y > ninja2.transform.position.y) {
 				nextPos = new Vector3(ninja1.transform.position.x + offset.x, ninja1.transform.position.y + offset.y, nextZ);
 			} else {

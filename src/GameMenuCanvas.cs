@@ -310,8 +310,6 @@ public class GameMenuCanvas : CanvasController
                     {
                         waitTimeForShowing = 2.0f;
                     }
-                    // waitedForShowing is never reset, so after the first time the menu is shown,
-                    // later showings appear without a delay.
                     waitedForShowing += Time.deltaTime;
                 }
             }
@@ -324,6 +322,7 @@ public class GameMenuCanvas : CanvasController
                 }
                 gameover = false;
                 victory = false;
+                waitedForShowing = 0;
             }
             if (Scorekeeping.countdown)
             {
@@ -347,25 +346,27 @@ public class GameMenuCanvas : CanvasController
                     if (Scorekeeping.gameCompleted)
                     {
                         title.text = LocalizationManager.GetString("GameCompleted");
+                        titleShadow.text = LocalizationManager.GetString("GameCompleted");
                         nextButton.gameObject.SetActive(false);
                     }
                     else if (Scorekeeping.newWorldUnlocked)
                     {
                         title.text = LocalizationManager.GetString("WorldUnlocked");
+                        titleShadow.text = LocalizationManager.GetString("WorldUnlocked");
                     }
                     else if (Scorekeeping.newLevelUnlocked)
                     {
                         title.text = LocalizationManager.GetString("LevelUnlocked");
+                        titleShadow.text = LocalizationManager.GetString("LevelUnlocked");
                     }
                     else if (Scorekeeping.record)
                     {
                         title.text = LocalizationManager.GetString("NewRecord");
+                        titleShadow.text = LocalizationManager.GetString("NewRecord");
                     }
                     else
                     {
-                        // Rotates through the keys Victory0, Victory1 and Victory2. Only this
-                        // branch sets the shadow, so the shadow keeps older text on the other
-                        // titles.
+                        // Rotates through the keys Victory0, Victory1 and Victory2.
                         title.text = LocalizationManager.GetString("Victory" + victories % 3);
                         titleShadow.text = LocalizationManager.GetString("Victory" + victories % 3);
                     }
@@ -389,6 +390,7 @@ public class GameMenuCanvas : CanvasController
                     if (Scorekeeping.record)
                     {
                         title.text = LocalizationManager.GetString("NewRecord");
+                        titleShadow.text = LocalizationManager.GetString("NewRecord");
                     }
                     else
                     { 

@@ -24,6 +24,7 @@ public class MenuTwin : FunGridComponent {
 			// Landing is found by falling back to the starting height; the twin then runs again.
 			if (transform.position.y <= initY) {
 				jumping = false;
+				transform.position = new Vector3(transform.position.x, initY, transform.position.z);
 				speed.y = 0;
 				acceleration.y = 0;
 				anim.Play ("run");

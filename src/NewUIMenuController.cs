@@ -112,7 +112,7 @@ public class NewUIMenuController : MonoBehaviour {
 	{
 		// Opening the shop from any screen but the main menu keeps the earlier return state, so
 		// Back still leads to the screen before it.
-		if(newState != MenuState.Shop || lastState == MenuState.MainMenu)
+		if(newState != MenuState.Shop || menuState == MenuState.MainMenu)
 			lastState = menuState;
 	menuState = newState;
 	}

@@ -487,9 +487,8 @@ public class NinjaTwin : PhysicsComponent
     {
         Vector2 pos = new Vector2(transform.position.x, transform.position.y);
         Vector2 speed = new Vector2(this.speed.x, this.speed.y);
-        // The pair is made of the x parts of the negative y and negative x accelerations, not an
-        // x/y pair from one vector.
-        Vector2 da = new Vector2(this.negativeSpeedYAcceleration.x, negativeSpeedXAcceleration.x);
+        // Falling, so the falling acceleration applies.
+        Vector2 da = new Vector2(this.negativeSpeedYAcceleration.x, negativeSpeedYAcceleration.y);
         Vector2 collicionPoint;
         PlatformComponent crashPlatform;
         float platformPosition;
@@ -571,12 +570,12 @@ public class NinjaTwin : PhysicsComponent
 
             if (dead)
             {
-                screenshake += speed.y * -0.5f;
+                screenshake += speed.y * 0.5f;
                 animator.Play("crashTop");
             }
             else
             {
-                screenshake += speed.y * -0.3f;
+                screenshake += speed.y * 0.3f;
                 animator.Play("jumpUpLoop");
             }
 

@@ -289,7 +289,9 @@ public class PhysicsComponent : FunGridComponent {
 		speed.x = (newPos.x-platformTouchPoint.x)-transform.position.x;
 		speed.y = (newPos.y-platformTouchPoint.y)-transform.position.y;
 		updateObstacles();
-		updatePosition(newPos-platformTouchPoint);
+		// Off the platform this step moves by speed, as free motion does, so a stop at an
+		// obstacle stands.
+		if(platform == null) updatePosition(); else updatePosition(newPos-platformTouchPoint);
 		
 	}
 	private void OnDrawGizmos() {
@@ -347,14 +349,13 @@ public class PhysicsComponent : FunGridComponent {
 		// so 90 degrees.
 		float degAngle = 180*Mathf.Atan(platform.polyLine.derivativeFromT(platformPosition))/3.1415926535897931f;
 		if(rotationSettings == RotationSettings.RotateTowardsPlatformRotation) {
-			// This divides, so a factor of 2 closes half the gap each step and a factor below 1
-			// overshoots.
-			currentZRot += (degAngle-currentZRot)/rotationTweenFactor;
+			// A factor of 0.5 closes half the gap each step.
+			currentZRot += (degAngle-currentZRot)*rotationTweenFactor;
 			transform.rotation = Quaternion.Euler(0, 0, currentZRot);
 		} else if(rotationSettings == RotationSettings.RotationAsPlatformRotation) {
 			transform.rotation = Quaternion.Euler(0, 0, degAngle);
 		} else if(rotationSettings == RotationSettings.RotateTowardsStraight) {
-			currentZRot += (0-currentZRot)/rotationTweenFactor;
+			currentZRot += (0-currentZRot)*rotationTweenFactor;
 			transform.rotation = Quaternion.Euler(0, 0, currentZRot);
 		}
 	}

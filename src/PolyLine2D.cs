@@ -25,17 +25,15 @@ public partial class PolyLine2D {
 		lengths = new float[numPoints-1];
 		derivatives = new float[numPoints-1];
 		originalPoints = new Vector2[numPoints];
-		totalLength = 0;
 
 		for(int i = 0; i < numPoints; i++) {
 			originalPoints[i] = new Vector2(points[i].x, points[i].y);
 		}
 		
-		// totalLength is only zeroed here, and precalcStuff adds to it, so each rotate call makes
-		// it larger.
 		precalcStuff();
 	}
 	private void precalcStuff() {
+		totalLength = 0;
 		float minX = points[0].x;
 		float maxX = points[0].x;
 		float minY = points[0].y;
@@ -181,15 +179,13 @@ public partial class PolyLine2D {
 	}
 	public bool pointFromTIncludingPointsOutsidePolyLine(float t, out Vector2 point) {
 		if(t < 0) {
-			// Uses atan of the slope, so the extension always heads toward +x; it cannot follow a
-			// segment that was drawn right to left.
-			float thetha = Mathf.Atan(derivatives[0]);
+			float thetha = Mathf.Atan2(points[1].y-points[0].y, points[1].x-points[0].x);
 			point = points[0]+new Vector2(t*Mathf.Cos(thetha), t*Mathf.Sin(thetha));//We want to go starright away from the first thing, with the first direction.
 			return true;
 		}
 		if(t > totalLength) {
 			t -= totalLength;
-			float thetha = Mathf.Atan(derivatives[derivatives.Length-1]);
+			float thetha = Mathf.Atan2(points[points.Length-1].y-points[points.Length-2].y, points[points.Length-1].x-points[points.Length-2].x);
 			point = points[points.Length-1]+new Vector2(t*Mathf.Cos(thetha), t*Mathf.Sin(thetha));//We want to go straight away from the last point, with the last direction.
 			return true;
 		}

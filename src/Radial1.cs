@@ -62,6 +62,7 @@ public class Radial1 : MonoBehaviour
 	/// Sets the start angle first because RotateBy adds to the current rotation.
 	/// </summary>
 	public void radialFromIn(float startRoation, float rotateAmount, float duration) {
+		image = gameObject.GetComponent<Image>();
 		gameObject.transform.localRotation = Quaternion.Euler(new Vector3(0,0,startRoation));
 
 		Hashtable rotateByHash = iTween.Hash("amount", new Vector3(0,0,rotateAmount), "time", duration, "easetype", iTween.EaseType.easeInOutQuint);

@@ -43,7 +43,7 @@ public class Toggle : MonoBehaviour
 		TweenColor colorTween = GetComponentInChildren<TweenColor>();
 		TweenPosition posTween = GetComponentInChildren<TweenPosition>();
 
-		if(colorTween == null && posTween == null)
+		if(colorTween == null || posTween == null)
 			return;
 
 		if(IsOn())

@@ -60,7 +60,8 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 
 
 	/// <summary>
-	/// Fades the panel and optional background, then waits 0.4 s so the fade can finish.
+	/// Fades the panel and optional background, then waits 0.4 s so the fade can finish before
+	/// the world select root takes over.
 	/// </summary>
 	IEnumerator GoToWorldSelect() {
 		Hide();
@@ -68,6 +69,8 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 			worldBackground.GetComponent<TweenAlpha>().PlayReverse();
 		}
 		yield return new WaitForSeconds(0.4f);
+		UIManager.GetLevelSelectRoot().gameObject.SetActive(false);
+		UIManager.GetWorldSelectRoot().gameObject.SetActive(true);
 	}
 
 	IEnumerator GoToMainMenu() {
@@ -174,7 +177,7 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 		// Negated local x of the world inside the scroll view, so the scroll view shifts left by
 		// that much to centre it; a world at local x 800 gives a target x of -800.
 		float newPosX = -worldsScrollView.transform.worldToLocalMatrix.MultiplyPoint3x4(currentWorld.transform.position).x;
-		Vector3 newPos = new Vector3(newPosX, worldsScrollView.transform.position.y, worldsScrollView.transform.position.z);
+		Vector3 newPos = new Vector3(newPosX, worldsScrollView.transform.localPosition.y, worldsScrollView.transform.localPosition.z);
 		yield return new WaitForEndOfFrame();
 		// A running spring from an earlier move is removed first so the new one is not fought by
 		// it.
@@ -242,11 +245,11 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 			if (current) {
 				prevWorld = currentWorld;
 				currentWorld = childWorldView;
-				break;
+				return true;
 			}
 			current = childWorldView == currentWorld;
 		}
-		return current;
+		return false;
 	}
 
 	/// <summary>
@@ -260,8 +263,10 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 		WorldViewDynamic[] childWorldViews = worldsTable.GetComponentsInChildren<WorldViewDynamic>(true);
 		foreach (WorldViewDynamic childWorldView in childWorldViews) {
 			if (currentWorld == childWorldView) {
-				nextWorld = currentWorld;
-				currentWorld = previous;
+				if (previous != null) {
+					nextWorld = currentWorld;
+					currentWorld = previous;
+				}
 				break;
 			}
 			previous = childWorldView;

@@ -34,9 +34,8 @@ public class UILevelSelectWorldController : UILevelSelectController
 
     private void OnDisable()
     {
-        // currentWorld is set only after BuildWorldsAsync has created the view, so disabling
-        // before that finishes throws on a null reference.
-        Destroy(currentWorld.gameObject);
+        // currentWorld is set only after BuildWorldsAsync has created the view.
+        if (currentWorld != null) Destroy(currentWorld.gameObject);
         worldsScrollView.ResetPosition();
         worldsTable.GetComponent<UITable>().Reposition();
 

@@ -135,10 +135,10 @@ public class UITransitionController : MonoBehaviour
 		
 		yield return new WaitForEndOfFrame();
 		
-		fullScreenFade.SetActive( false );
-		
-		// The overlay is turned off before the async load begins.
+		// The overlay is turned off once the async load has finished.
 		yield return Application.LoadLevelAsync( sceneToTransitionTo );
+		
+		fullScreenFade.SetActive( false );
 	}
 	
 	IEnumerator PerformFullScreenTransitionIn()

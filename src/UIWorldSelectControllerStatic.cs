@@ -25,7 +25,7 @@ public class UIWorldSelectControllerStatic : MonoBehaviour {
 	public GameObject worldsContainer;
 	public GameObject labelContainer;
 
-	private Vector3 initialScale;
+	private Vector3 initialScale = new Vector3(0.65f, 0.65f, 0.65f);
 
 	private Vector3 titlePosition;
 

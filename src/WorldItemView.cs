@@ -58,7 +58,8 @@ public class WorldItemView : GUIElement
         // Bounces to 1.05 scale and back, 0.175 s each way, as tap feedback.
         TweenScale ts = TweenScale.Begin(gameObject, 0.175f, new Vector3(1.05f, 1.05f, 1.05f));
         ts.method = UITweener.Method.EaseInOut;
-        ts.style = UITweener.Style.PingPong;
+        ts.style = UITweener.Style.Once;
+        EventDelegate.Add(ts.onFinished, ts.PlayReverse, true);
 		
         if (world != null)
         {

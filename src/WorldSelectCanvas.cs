@@ -59,7 +59,7 @@ public class WorldSelectCanvas : CanvasController {
                     if(lvl.savedAchievements[2]) totalAchievements++;
                     // Only level 1 of world 2 decides whether the world 2 panel or its locked
                     // placeholder is shown.
-                    if(l == 1 && w == 2 && lvl.locked) {
+                    if(l == 1 && w == 2) {
                         if(lvl.locked) {
                             w2.SetActive(false);
                             w2Locked.SetActive(true);

@@ -91,6 +91,7 @@ public class HudTests : GameTest
 		Host.Frames(2);
 
 		Assert.Equal(title, Title);
+		Assert.Equal(title, Find<GameMenuCanvas>().titleShadow.text);
 	}
 
 	// The record panels show the saved record while paused: up to 100 as a percent, above in stars.

@@ -171,6 +171,43 @@ public class LevelTests : GameTest
 		Assert.Empty(Host.Exceptions);
 	}
 
+	[Fact]
+	public void TheCameraFollowsTheHigherTwinWhenTheyAreFarApartUpAndDown()
+	{
+		Run("LA1", "frames:2");
+		FunGridManager.paused = true;
+		Twin(0).transform.position = new Vector3(-4000, 1600, 0);
+		Twin(1).transform.position = new Vector3(-4000, 100, 0);
+		Host.Frames(1);
+
+		Assert.InRange(Object.FindObjectOfType<CamTarget>().nextPos.y, 1690f, 1710f);
+	}
+
+	[Fact]
+	public void RunningOffAnEdgeIntoAnObstacleStopsAtTheObstacle()
+	{
+		PlatformComponent edge = new GameObject("edge").AddComponent<PlatformComponent>();
+		edge.polyLine = new PolyLine2D(new Vector2(0, 0), new Vector2(100, 0));
+		ObstacleComponent wall = new GameObject("wall").AddComponent<ObstacleComponent>();
+		wall.polyLine = new PolyLine2D(new Vector2(105, -50), new Vector2(105, 50));
+		FunGridManager.platforms = new[] { edge };
+		FunGridManager.obstacles = new[] { wall };
+		PhysicsComponent runner = new GameObject("runner").AddComponent<PhysicsComponent>();
+		runner.crashPoints = new[] { new Vector2(0, 10) };
+		runner.crashPointsPosSpeedX = runner.crashPointsNegSpeedX = runner.crashPointsPosSpeedY = runner.crashPointsNegSpeedY = new Vector2[0];
+		runner.crashPointsPosPlatformSpeed = runner.crashPointsNegPlatformSpeed = new Vector2[0];
+		runner.obstacleSettings = PhysicsComponent.ObstacleSettings.ZeroSpeed;
+		runner.transform.position = new Vector3(98, 0, 0);
+		runner.platform = edge;
+		runner.platformPosition = 98;
+		runner.platformSpeed = 10;
+
+		runner.fixedUpdate();
+
+		Assert.Null(runner.platform);
+		Assert.Equal(105, runner.transform.position.x, 3);
+	}
+
 	// A bent line: 3 along x, then 4 up.
 	static readonly PolyLine2D bent = new PolyLine2D(new Vector2(0, 0), new Vector2(3, 0), new Vector2(3, 4));
 
@@ -186,6 +223,17 @@ public class LevelTests : GameTest
 		Assert.Equal(7, bent.totalLength);
 		Assert.Equal(inside, bent.pointFromT(t, out Vector2 point));
 		Assert.Equal(new Vector2(px, py), point);
+	}
+
+	[Fact]
+	public void ARotatedLineKeepsItsLength()
+	{
+		PolyLine2D line = new PolyLine2D(new Vector2(0, 0), new Vector2(3, 0), new Vector2(3, 4));
+		line.rotate(Vector2.zero, Mathf.PI / 2);
+		line.rotationFromOriginalPoints(Vector2.zero, Mathf.PI);
+
+		Assert.Equal(7, line.totalLength, 3);
+		Assert.False(line.pointFromT(7.5f, out _));
 	}
 
 	[Fact]

@@ -165,11 +165,28 @@ public class OldMenuTests : GameTest, IDisposable
 	}
 
 	[Fact]
+	public void LevelSelectSwitchedOffBeforeItsWorldIsBuilt_ShowsTheWorldWhenBackOn()
+	{
+		Run("GUI_MainMenu", "frames:2");
+		GameObject levels = UIManager.GetLevelSelectRoot();
+		levels.SetActive(true);
+		levels.SetActive(false);
+		levels.SetActive(true);
+		Host.Seconds(0.5f);
+
+		Assert.Empty(Host.Exceptions);
+		Assert.Equal("World 1", UnityEngine.Object.FindObjectOfType<UILevelSelectWorldController>().titleLabel.text);
+		Assert.Equal(8, UnityEngine.Object.FindObjectsOfType<LevelSword>().Length);
+	}
+
+	[Fact]
 	public void AnimatedMenu_DraggingTheWorldOffTheEdgeMovesToTheNext_TintedAndWithItsMusic()
 	{
 		NewRun(true);
 		Run("GUI_MainMenuAnimated", "seconds:0.5");
 		UIScrollView worlds = UnityEngine.Object.FindObjectOfType<UILevelSelectControllerDynamic>().worldsScrollView;
+		// The menu sits lower on the screen; the worlds still move only sideways in it.
+		UIManager.GetLevelSelectRoot().transform.position = new Vector3(0, -100, 0);
 		// The finger moves the worlds left, the edges see world 1 leave, then it lets go.
 		worlds.Drag(new Vector3(-800, 0, 0));
 		Host.Frames(2);
@@ -181,6 +198,37 @@ public class OldMenuTests : GameTest, IDisposable
 		AssertPrinted("[music] ompa2");
 		Assert.Equal(ColorUtil.MainTintColor(2), GameObject.Find("Sky").GetComponent<SpriteRenderer>().color);
 		Assert.Equal(new[] { 2 }, UnityEngine.Object.FindObjectsOfType<LevelFlag>().Select(f => f.level.worldNumber).Distinct());
+		Assert.Equal(0, worlds.transform.localPosition.y);
 		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AnimatedMenu_BackShowsTheWorlds_ATappedWorldBouncesOnceAndOpensItsLevels()
+	{
+		NewRun(true);
+		Run("GUI_MainMenuAnimated", "seconds:0.5", "click:UILevelSelectControllerDynamic.BackPressed", "seconds:0.5");
+		Assert.False(UIManager.GetLevelSelectRoot().activeSelf);
+		Assert.True(UIManager.GetWorldSelectRoot().activeSelf);
+
+		WorldItemView world1 = Find<WorldItemView>(w => w.name == "World 1");
+		world1.OnTapped();
+		Host.Seconds(0.2f);
+		Assert.True(world1.transform.localScale.x > 1.03f);
+		Host.Seconds(0.5f);
+		Assert.Equal(Vector3.one, world1.transform.localScale);
+		Assert.False(world1.GetComponent<TweenScale>().enabled);
+		Assert.True(UIManager.GetLevelSelectRoot().activeSelf);
+		Assert.Empty(Host.Exceptions);
+	}
+
+	[Fact]
+	public void AnimatedMenu_WithOnlyTheChosenWorld2Built_BackAndNextKeepIt()
+	{
+		NewRun(true);
+		WorldsManager.Instance.selectedWorld = WorldsManager.Instance.GetWorld(2);
+		Run("GUI_MainMenuAnimated", "seconds:0.5", "click:UILevelSelectControllerDynamic.MoveToPrevWorld", "click:UILevelSelectControllerDynamic.MoveToNextWorld", "seconds:0.5");
+
+		Assert.Empty(Host.Exceptions);
+		Assert.Equal("World 2", UnityEngine.Object.FindObjectOfType<UILevelSelectControllerDynamic>().titleLabel.text);
 	}
 }

@@ -1,6 +1,31 @@
-// Stand-in for NGUI's tweens (UITweener, TweenAlpha, TweenColor, TweenPosition, TweenScale; NGUI plug-in, not available here):
+// Stand-in for NGUI's tweens (UITweener, TweenAlpha, TweenColor, TweenPosition, TweenScale, EventDelegate; NGUI plug-in, not available here):
 // each runs from `from` (factor 0) to `to` (factor 1) over `duration` seconds of game time, after `delay`, while enabled.
+using System.Collections.Generic;
 using UnityEngine;
+
+/// <summary>A callback for a tween's end; a one-shot one is dropped after it has run once.</summary>
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	private Callback callback;
+	private bool oneShot;
+
+	public static void Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	{
+		list.Add(new EventDelegate { callback = callback, oneShot = oneShot });
+	}
+
+	/// <summary>Runs each callback of the list, keeping only those that are not one-shot.</summary>
+	internal static void Execute(List<EventDelegate> list)
+	{
+		foreach (EventDelegate d in list.ToArray())
+		{
+			if (d.oneShot) list.Remove(d);
+			d.callback();
+		}
+	}
+}
 
 public abstract class UITweener : MonoBehaviour
 {
@@ -12,6 +37,8 @@ public abstract class UITweener : MonoBehaviour
 	public float delay = 0f;
 	public float duration = 1f;
 	public int tweenGroup = 0;
+	/// <summary>Run when a Once tween reaches either end.</summary>
+	public List<EventDelegate> onFinished = new List<EventDelegate>();
 
 	private float factor = 0f;
 	private float direction = 1f;
@@ -59,6 +86,7 @@ public abstract class UITweener : MonoBehaviour
 			factor = Mathf.Clamp01(factor);
 			Sample(factor);
 			enabled = false;
+			EventDelegate.Execute(onFinished);
 		}
 		else Sample(factor);
 	}
