@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>The level HUD: score, pause and countdown, the game menu's results (J10) and buttons (J11), the ads screen (J12), the tutorial (J13).</summary>
+/// <summary>The level HUD: score, pause and countdown, the game menu's results and buttons, the ads screen, the tutorial.</summary>
 public class HudTests : GameTest
 {
 	public HudTests()
@@ -29,7 +29,7 @@ public class HudTests : GameTest
 	static string[] Loads { get { return Host.Lines.Where(l => l.StartsWith("[scene]")).ToArray(); } }
 	static int Count(string line) { return Host.Lines.Count(l => l == line); }
 
-	// ---- J10: HUD and game menu
+	// ---- HUD and game menu
 
 	[Fact]
 	public void PauseFreezesTheLevelAndPlayCountsThreeTwoOneGoThenResumes()
@@ -112,7 +112,7 @@ public class HudTests : GameTest
 		}
 	}
 
-	// ---- J11: retry, next, menu
+	// ---- Retry, next, menu
 
 	[Theory]
 	[InlineData("replayClick", false, "LA1")]
@@ -155,7 +155,7 @@ public class HudTests : GameTest
 		Assert.InRange(ads, min, max);
 	}
 
-	// ---- J12: ads screen
+	// ---- Ads screen
 
 	[Fact]
 	public void TheAdsScreenShowsAPromoOffersTheBuyAndSkipsToTheChosenAction()
@@ -199,7 +199,7 @@ public class HudTests : GameTest
 		Assert.Equal(shown.StartsWith("Ads"), screen.buyButton.activeSelf);
 	}
 
-	// ---- J13: tutorial
+	// ---- Tutorial
 
 	[Fact]
 	public void TheTutorialInstructsRightThenLeftAndEndsInTheMenu()

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Playing a level scene (J9), its achievement rules (J15), Scorekeeping's rules and the twins' physics.</summary>
+/// <summary>Playing a level scene, its achievement rules, Scorekeeping's rules and the twins' physics.</summary>
 public class LevelTests : GameTest
 {
 	public LevelTests()

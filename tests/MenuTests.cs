@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>The menu scene "MenuNewUI" (J3-J8, J17) and the worlds and levels behind it (issue 4).</summary>
+/// <summary>The menu scene "MenuNewUI" and the worlds and levels behind it.</summary>
 public class MenuTests : GameTest
 {
 	static NewUIMenuController Menu { get { return Object.FindObjectOfType<NewUIMenuController>(); } }

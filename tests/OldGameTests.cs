@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The endless run (J18) and the older NGUI in-level HUD (J20), and the rules they rest on.</summary>
+/// <summary>The endless run and the older NGUI in-level HUD, and the rules they rest on.</summary>
 public class OldGameTests : GameTest
 {
 	public OldGameTests()

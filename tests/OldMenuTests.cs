@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19: the older NGUI menus of "GUI_MainMenu" and "GUI_MainMenuAnimated".</summary>
+/// <summary>The older NGUI menus of "GUI_MainMenu" and "GUI_MainMenuAnimated".</summary>
 public class OldMenuTests : GameTest, IDisposable
 {
 	// The menus keep some state in statics for the whole run of the game; each test starts a fresh run.
