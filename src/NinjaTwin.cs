@@ -617,7 +617,7 @@ public class NinjaTwin : PhysicsComponent
 
             if (platform.kinds.Length > 0)
             {
-                    Spawner.pikselpartikler(new Vector2(transform.position.x + platformTouchPoint.x, transform.position.y + platformTouchPoint.y + 1), (int)Random.Range(6, 10), platform.kinds[0], new Vector2(speed.x * 0.5f - 5, -speed.y * 0.5f - 3), new Vector2(speed.x * 0.5f + 5, -speed.y * 0.5f + 3));
+                    Spawner.pikselpartikler(new Vector2(transform.position.x + platformTouchPoint.x, transform.position.y + platformTouchPoint.y + 1), Random.Range(6, 10), platform.kinds[0], new Vector2(speed.x * 0.5f - 5, -speed.y * 0.5f - 3), new Vector2(speed.x * 0.5f + 5, -speed.y * 0.5f + 3));
             }
 
             platformSpeed = speed.x;
@@ -1087,11 +1087,11 @@ public class NinjaTwin : PhysicsComponent
                 // final four ticks so the twin is already normal when the ghost ends.
                 if (ghostString == string.Empty || (ghostValue < 60 && ghostValue % 3 == 0) || ghostValue < 5)
                 {
-                    sprites = (Sprite[])Resources.LoadAll<Sprite>("Characters/" + spriteSheetName);
+                    sprites = Resources.LoadAll<Sprite>("Characters/" + spriteSheetName);
                 }
                 else
                 {
-                    sprites = (Sprite[])Resources.LoadAll<Sprite>("Characters/" + ghostSheetName);
+                    sprites = Resources.LoadAll<Sprite>("Characters/" + ghostSheetName);
                 }
 
                 SpriteRenderer[] sr = GetComponentsInChildren<SpriteRenderer>();
