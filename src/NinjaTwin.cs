@@ -596,7 +596,7 @@ public class NinjaTwin : PhysicsComponent
             }
             else if (platform.isKind("tutorialground"))
             {
-                kindColors = new Color[] { new Color(.77254901960784f, .22745098039216f, .79607843137255f) };
+                kindColors = new Color[] { Spawner.tutorialgroundColor };
             }
             else if (platform.isKind("homelandground"))
             {
