@@ -143,17 +143,17 @@ public class ScoreBoard : GUIElement
 	{
 		// Capped at 100, so 100 shows "10" and "0" over the two labels; 47 shows "4" and "7";
 		// values below 10 leave the tens label blank.
-		int ninety_something = Mathf.Min( progressPercent, 100 );
+		int percent = Mathf.Min( progressPercent, 100 );
 		
-		int centiString;
-		int milliString;
+		int tens;
+		int ones;
 		
-        milliString = ninety_something % 10;
+        ones = percent % 10;
         
-		centiString = ninety_something / 10;
+		tens = percent / 10;
 	
 		
-		this.centiLabel.text = centiString > 0 ? string.Empty + centiString : string.Empty;
-		this.milliLabel.text = string.Empty + milliString;
+		this.centiLabel.text = tens > 0 ? string.Empty + tens : string.Empty;
+		this.milliLabel.text = string.Empty + ones;
 	}
 }
