@@ -18,16 +18,16 @@ public class UIAdsController : MonoBehaviour
 	{
 		get
 		{
-			UIAdsController eu = Object.FindObjectOfType<UIAdsController>();
+			UIAdsController controller = Object.FindObjectOfType<UIAdsController>();
 			
-			if(eu==null)
+			if(controller==null)
 			{
 				GameObject go = (GameObject)Object.Instantiate(Resources.Load("UIAdsControllerPrefab"));
 				go.name="UIAdsController";
-				eu = go.GetComponent<UIAdsController>();
+				controller = go.GetComponent<UIAdsController>();
 			}
 			
-			return eu;
+			return controller;
 		}	
 	}
 	
