@@ -7,8 +7,8 @@ public class PopIconIn : MonoBehaviour {
 	void Start () {
 		
 		// Scales from 0 to 170 after 3.4 s; easeOutBack briefly overshoots 170 before settling.
-		Hashtable arg2 = iTween.Hash("from", 0, "to", 170, "time", 0.8f, "delay", 3.4f, "onupdate", "scaleUpdate", "easetype", iTween.EaseType.easeOutBack);
-		iTween.ValueTo(gameObject, arg2 );
+		Hashtable args = iTween.Hash("from", 0, "to", 170, "time", 0.8f, "delay", 3.4f, "onupdate", "scaleUpdate", "easetype", iTween.EaseType.easeOutBack);
+		iTween.ValueTo(gameObject, args );
 	}
 	
 	
