@@ -24,14 +24,14 @@ public class FunGridManager : MonoBehaviour {
 	/// smallest one.
 	/// </summary>
 	public static bool inZone(Vector2 pos, out ZoneComponent zone) {
-		ZoneComponent closestZone = null;
+		ZoneComponent matchingZone = null;
 		for(int i = 0; i < zones.Length; i++) {
 			if(zones[i].containsPoint(pos)) {
-				closestZone = zones[i];
+				matchingZone = zones[i];
 			}
 		}
-		zone = closestZone;
-		if(closestZone != null)return true;
+		zone = matchingZone;
+		if(matchingZone != null)return true;
 		return false;
 	}
 	/// <summary>
