@@ -5,12 +5,12 @@ using UnityEngine;
 /// and strikes a twin it lands on (once).
 /// </summary>
 public class Sword : PhysicsComponent {
-	NinjaTwin[] nts;
+	NinjaTwin[] twins;
 	bool hit = false;
 
 	public void init(Vector2 speed) {
 		this.speed = speed;
-		nts = FindObjectsOfType(typeof(NinjaTwin)) as NinjaTwin[];
+		twins = FindObjectsOfType(typeof(NinjaTwin)) as NinjaTwin[];
 	}
 
 	public override void platformCollision() {
@@ -23,8 +23,8 @@ public class Sword : PhysicsComponent {
 		if(!FunGridManager.paused) {
 			fixedUpdate();
 			if(platform != null && !hit) {
-				for(int i = 0; i < nts.Length; i++) {
-					if(nts[i].swordHit(new Vector2(transform.position.x, transform.position.y), this)) {
+				for(int i = 0; i < twins.Length; i++) {
+					if(twins[i].swordHit(new Vector2(transform.position.x, transform.position.y), this)) {
 						hit = true;
 					}
 				}
