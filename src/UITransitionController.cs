@@ -64,10 +64,10 @@ public class UITransitionController : MonoBehaviour
 		// Both overlays start inactive with their tweens reversed, so the first forward play
 		// starts from the clear state.
 		fullScreenFade.gameObject.SetActive( false );
-		( ( TweenAlpha ) fullScreenFade.GetComponent<TweenAlpha>() ).PlayReverse();
+		fullScreenFade.GetComponent<TweenAlpha>().PlayReverse();
 		
 		circularScreenFade.gameObject.SetActive( false );
-		( ( TweenScale ) circularScreenFade.GetComponent<TweenScale>() ).PlayReverse();
+		circularScreenFade.GetComponent<TweenScale>().PlayReverse();
 	}
 	
 	void Awake()
@@ -125,13 +125,13 @@ public class UITransitionController : MonoBehaviour
 	IEnumerator PerformFullScreenTransitionOut()
 	{
 		fullScreenFade.SetActive( true );
-		( ( TweenAlpha ) fullScreenFade.GetComponent<TweenAlpha>() ).PlayForward();
+		fullScreenFade.GetComponent<TweenAlpha>().PlayForward();
 		
 		// End-of-frame waits on both sides of the tween wait make sure the overlay has been drawn
 		// fully opaque before the scene changes.
 		yield return new WaitForEndOfFrame();
 		
-		yield return new WaitForSeconds( (fullScreenFade.GetComponent<TweenAlpha>() as TweenAlpha).duration );
+		yield return new WaitForSeconds( fullScreenFade.GetComponent<TweenAlpha>().duration );
 		
 		yield return new WaitForEndOfFrame();
 		
@@ -149,11 +149,11 @@ public class UITransitionController : MonoBehaviour
 		yield return new WaitForEndOfFrame();
 		
 		fullScreenFade.SetActive( true );
-		( ( TweenAlpha ) fullScreenFade.GetComponent<TweenAlpha>() ).PlayReverse();
+		fullScreenFade.GetComponent<TweenAlpha>().PlayReverse();
 		
 		yield return new WaitForEndOfFrame();
 		
-		yield return new WaitForSeconds( ( fullScreenFade.GetComponent<TweenAlpha>() as TweenAlpha ).duration );
+		yield return new WaitForSeconds( fullScreenFade.GetComponent<TweenAlpha>().duration );
 		
 		fullScreenFade.SetActive( false );
 	}
@@ -161,18 +161,18 @@ public class UITransitionController : MonoBehaviour
 	IEnumerator PerformCircularScreenTransitionOut()
 	{
 		circularScreenFade.SetActive( true );
-		( ( TweenScale ) circularScreenFade.GetComponent<TweenScale>() ).PlayForward();
+		circularScreenFade.GetComponent<TweenScale>().PlayForward();
 	
-		yield return new WaitForSeconds( (circularScreenFade.GetComponent<TweenScale>() as TweenScale).duration );
+		yield return new WaitForSeconds( circularScreenFade.GetComponent<TweenScale>().duration );
 		
 		yield return new WaitForEndOfFrame();
 		
 		// After the circle closes, a full-screen fade covers any gap before the blocking scene
 		// load.
 		fullScreenFade.SetActive( true );
-		( ( TweenAlpha ) fullScreenFade.GetComponent<TweenAlpha>() ).PlayForward();
+		fullScreenFade.GetComponent<TweenAlpha>().PlayForward();
 		
-		yield return new WaitForSeconds( ( fullScreenFade.GetComponent<TweenAlpha>() as TweenAlpha ).duration );
+		yield return new WaitForSeconds( fullScreenFade.GetComponent<TweenAlpha>().duration );
 		
 		yield return new WaitForEndOfFrame();
 		
@@ -190,10 +190,10 @@ public class UITransitionController : MonoBehaviour
 		
 		yield return new WaitForEndOfFrame();
 		
-		( ( TweenAlpha ) fullScreenFade.GetComponent<TweenAlpha>() ).PlayReverse();
-		( ( TweenScale ) circularScreenFade.GetComponent<TweenScale>() ).PlayReverse();
+		fullScreenFade.GetComponent<TweenAlpha>().PlayReverse();
+		circularScreenFade.GetComponent<TweenScale>().PlayReverse();
 		
-		yield return new WaitForSeconds( (circularScreenFade.GetComponent<TweenScale>() as TweenScale).duration );
+		yield return new WaitForSeconds( circularScreenFade.GetComponent<TweenScale>().duration );
 		
 		yield return new WaitForEndOfFrame();
 		
