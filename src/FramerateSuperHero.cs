@@ -9,14 +9,14 @@ public class FramerateSuperHero : MonoBehaviour {
 	//	This idea:  When framerate falls too low, start disabling features to improve it.
 	//	(Want to have a good framerate always, so it's hard to trust last-minute approaches.)
 	
-	private float lastFixedUpdateTime;
-	private float timeSinceLastFixedUpdateTime;
+	private float lastUpdateTime;
+	private float timeSinceLastUpdateTime;
 	public int FPSlimit = 28;
 	private int fps;
 
 	private int deactivateLevel = 0;
 	private int alertsOnLevel = 0;
-	private int fixedUpdateCount = 0;
+	private int updateCount = 0;
 
 	public bool showFPS = false;
 
@@ -26,7 +26,7 @@ public class FramerateSuperHero : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		lastFixedUpdateTime = Time.realtimeSinceStartup;
+		lastUpdateTime = Time.realtimeSinceStartup;
 	}
 	
 	void OnGUI () {
@@ -35,16 +35,16 @@ public class FramerateSuperHero : MonoBehaviour {
 		}
 	}
 	void Update(){
-		fixedUpdateCount++;
+		updateCount++;
 
-		timeSinceLastFixedUpdateTime = Time.realtimeSinceStartup - lastFixedUpdateTime;
-		fps = (int)(1f/timeSinceLastFixedUpdateTime);
-		lastFixedUpdateTime = Time.realtimeSinceStartup;
+		timeSinceLastUpdateTime = Time.realtimeSinceStartup - lastUpdateTime;
+		fps = (int)(1f/timeSinceLastUpdateTime);
+		lastUpdateTime = Time.realtimeSinceStartup;
 
-		// The first 5 steps after start or after each stage are not counted, letting the rate
+		// The first 5 frames after start or after each stage are not counted, letting the rate
 		// settle.
-		if ((fixedUpdateCount > 5 && fps < FPSlimit)) {
-			// Alerts are never reset by good frames, so slow steps spread over time still add up.
+		if ((updateCount > 5 && fps < FPSlimit)) {
+			// Alerts are never reset by good frames, so slow frames spread over time still add up.
 			alertsOnLevel++;
 		}
 
@@ -66,7 +66,7 @@ public class FramerateSuperHero : MonoBehaviour {
 					Debug.Log("No camera");
 				}
 				deactivateLevel++;
-				fixedUpdateCount = 0;
+				updateCount = 0;
 
 				for (int i=0; i<deactivate1.Length; i++) {
 					deactivate1[i].SetActive(false);
@@ -76,7 +76,7 @@ public class FramerateSuperHero : MonoBehaviour {
 			if (alertsOnLevel > 5) {
 				alertsOnLevel = 0;
 				deactivateLevel++;
-				fixedUpdateCount = 0;
+				updateCount = 0;
 				for (int i=0; i<deactivate2.Length; i++) {
 					deactivate2[i].SetActive(false);
 				}
@@ -85,7 +85,7 @@ public class FramerateSuperHero : MonoBehaviour {
 			if (alertsOnLevel > 5) {
 				alertsOnLevel = 0;
 				deactivateLevel++;
-				fixedUpdateCount = 0;
+				updateCount = 0;
 				for (int i=0; i<deactivate3.Length; i++) {
 					deactivate3[i].SetActive(false);
 				}
