@@ -239,15 +239,15 @@ public class UILevelSelectControllerDynamic : UILevelSelectController {
 		if (currentWorld.GetWorld().IsLast()) {
 			return false;
 		}
-		bool current = false;
+		bool previousWasCurrent = false;
 		WorldViewDynamic[] childWorldViews = worldsTable.GetComponentsInChildren<WorldViewDynamic>(true);
 		foreach (WorldViewDynamic childWorldView in childWorldViews) {
-			if (current) {
+			if (previousWasCurrent) {
 				prevWorld = currentWorld;
 				currentWorld = childWorldView;
 				return true;
 			}
-			current = childWorldView == currentWorld;
+			previousWasCurrent = childWorldView == currentWorld;
 		}
 		return false;
 	}
