@@ -10,13 +10,13 @@ public class CountdownCanvas : CanvasController
     private float countDownInSeconds;
     private const float preWait = 0.3f;
     private const float timePer = 0.5f;
-    private const float num = 4;
+    private const float steps = 4;
     bool done = true;
     public void startCountDown()
     {
         // 4 * 0.5 + 0.3 = 2.3 s, and the first 0.3 s before "3" shows the previous text, which is
         // empty.
-        countDownInSeconds = num * timePer + preWait;
+        countDownInSeconds = steps * timePer + preWait;
         done = false;
     }
     void Update()
@@ -31,19 +31,19 @@ public class CountdownCanvas : CanvasController
             countDownInSeconds -= Time.deltaTime;
             // Strict comparisons leave the exact boundary values unmatched, and the text then
             // keeps its previous digit for that frame.
-            if (countDownInSeconds < num * timePer && countDownInSeconds > (num - 1) * timePer)
+            if (countDownInSeconds < steps * timePer && countDownInSeconds > (steps - 1) * timePer)
             {
                 countDownText.text = "3";
             }
-            else if (countDownInSeconds < (num - 1) * timePer && countDownInSeconds > (num - 2) * timePer)
+            else if (countDownInSeconds < (steps - 1) * timePer && countDownInSeconds > (steps - 2) * timePer)
             {
                 countDownText.text = "2";
             }
-            else if (countDownInSeconds < (num - 2) * timePer && countDownInSeconds > (num - 3) * timePer)
+            else if (countDownInSeconds < (steps - 2) * timePer && countDownInSeconds > (steps - 3) * timePer)
             {
                 countDownText.text = "1";
             }
-            else if (countDownInSeconds < (num - 3) * timePer && countDownInSeconds > 0)
+            else if (countDownInSeconds < (steps - 3) * timePer && countDownInSeconds > 0)
             {
                 countDownText.text = LocalizationManager.GetString("Go");
             }
