@@ -8,12 +8,12 @@ public class WorldColor : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // Defaults to world 1 when there is no Scorekeeping, e.g. running the scene alone.
-        int li = 1;
+        int worldNumber = 1;
         if (Scorekeeping.Instance != null) {
-            li = Scorekeeping.Instance.worldNumber;
+            worldNumber = Scorekeeping.Instance.worldNumber;
         }
         // Worlds are 1-based; worldColors needs an entry for every world, or this throws.
-        gameObject.GetComponent<Image>().color = worldColors[li - 1];
+        gameObject.GetComponent<Image>().color = worldColors[worldNumber - 1];
     }
     
 
