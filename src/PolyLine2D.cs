@@ -118,8 +118,8 @@ public partial class PolyLine2D {
 		return inside;
 	}
 	public bool collisionPoint(Vector2 fromPoint, Vector2 toPoint, out Vector2 point, out float collisionT) {
-		Vector2 ref1 = Vector2.zero;
-		return collisionPoint(fromPoint, toPoint, out point, out collisionT, out ref1);
+		Vector2 reflection = Vector2.zero;
+		return collisionPoint(fromPoint, toPoint, out point, out collisionT, out reflection);
 		
 	}
 	public bool collisionPoint(Vector2 fromPoint, Vector2 toPoint, out Vector2 point, out float collisionT, out Vector2 reflection) {
@@ -131,7 +131,7 @@ public partial class PolyLine2D {
 		Vector2 currentPoint = Vector2.zero;
 		bool foundPoint = false;
 		reflection = Vector2.zero;
-		Vector2 ret1 = Vector2.zero;
+		Vector2 retReflection = Vector2.zero;
 		//Go through the two-point lines in the polyline
 		for(int i = 0; i < numPoints-1; i++) {
 			//Test for instersection.
@@ -150,13 +150,13 @@ public partial class PolyLine2D {
 					//We should find the reflection when we have decided to chose this point.
 					//We must do this sloppily, and only in the Z dimension if it is a platform.
 					Vector3 vRef = Vector3.Reflect(new Vector3(toPoint.x-fromPoint.x, toPoint.y-fromPoint.y, 0), new Vector3(points[i+1].y-points[i].y, -(points[i+1].x-points[i].x), 0).normalized);
-					ret1 = new Vector2(vRef.x, vRef.y);
+					retReflection = new Vector2(vRef.x, vRef.y);
 				}
 				foundPoint = true;
 			}
 			currentLength += lengths[i];
 		}
-		reflection = ret1;
+		reflection = retReflection;
 		point = retPoint;
 		collisionT = retLength;
 		
@@ -192,10 +192,10 @@ public partial class PolyLine2D {
 		return pointFromT(t, out point);
 	}
 	public bool yFromX(float x, out float y, out float t) {
-		Vector2 ret1 = Vector2.zero;
+		Vector2 hitPoint = Vector2.zero;
 		// A vertical probe 10 units beyond the bounds; it reports the hit nearest the bottom.
-		bool foundPoint = collisionPoint(new Vector2(x, boundRect.yMin-10), new Vector2(x, boundRect.yMax+10), out ret1, out t);
-		y = ret1.y;
+		bool foundPoint = collisionPoint(new Vector2(x, boundRect.yMin-10), new Vector2(x, boundRect.yMax+10), out hitPoint, out t);
+		y = hitPoint.y;
 		return foundPoint;
 	}
 	
