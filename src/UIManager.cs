@@ -8,7 +8,7 @@ public class UIManager : MonoBehaviour
 	//------------------------------------------------------------------------
 	// Properties
 	
-	private static bool firstRun;
+	private static bool menuSeenBefore;
 	
 	public GameObject mainMenuRoot;
 	public GameObject worldSelectRoot;
@@ -39,14 +39,14 @@ public class UIManager : MonoBehaviour
 	{
 		// Set in Start, which runs after the first OnEnable, so the first enable still sees the
 		// default false and shows the main menu; later enables show world and level select.
-		firstRun = true;
+		menuSeenBefore = true;
 		UITransitionController.FadeIn( UITransitionController.TransitionType.CircularFade );
 	}
 	
 	void OnEnable()
 	{
-		mainMenuRoot.gameObject.SetActive( !firstRun );
-		worldSelectRoot.gameObject.SetActive( firstRun );
-		levelSelectRoot.gameObject.SetActive( firstRun );
+		mainMenuRoot.gameObject.SetActive( !menuSeenBefore );
+		worldSelectRoot.gameObject.SetActive( menuSeenBefore );
+		levelSelectRoot.gameObject.SetActive( menuSeenBefore );
 	}
 }

@@ -30,7 +30,7 @@ public abstract class GameTest : IDisposable
 		IntroController.introShown = false;
 		WorldsManager.Instance.selectedWorld = null;
 		SetStatic(typeof(SmartIAPListener), "_instanceFound", false);
-		SetStatic(typeof(UIManager), "firstRun", false);
+		SetStatic(typeof(UIManager), "menuSeenBefore", false);
 		SetStatic(typeof(AdsCanvas), "adsShown", 0);
 		SetStatic(typeof(AdsCanvas), "tiredShown", 0);
 		Host.Lines.Clear();

@@ -10,7 +10,7 @@ public class OldMenuTests : GameTest, IDisposable
 	static void NewRun(bool menuSeenBefore)
 	{
 		NewProcess();
-		SetStatic(typeof(UIManager), "firstRun", menuSeenBefore);
+		SetStatic(typeof(UIManager), "menuSeenBefore", menuSeenBefore);
 	}
 
 	static T Find<T>(Func<T, bool> match) where T : UnityEngine.Object
