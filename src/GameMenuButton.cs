@@ -8,7 +8,7 @@ public class GameMenuButton : GUIElement
 	public void SetEnabled( bool enabled )
 	{
 		// Buttons without a UIButton are left alone.
-		UIButton button = GetComponent<UIButton>() as UIButton;
+		UIButton button = GetComponent<UIButton>();
 		
 		if( button != null )
 		{
