@@ -106,7 +106,7 @@ public class UICurtainController : MonoBehaviour
 		HideCurtain( hide );
 		// Waits for the outgoing panel's slide to finish before the next panel comes in, so the
 		// two never overlap; the hidden panel needs a TweenPosition.
-		yield return new WaitForSeconds( (hide.GetComponent<TweenPosition>() as TweenPosition).duration );
+		yield return new WaitForSeconds( hide.GetComponent<TweenPosition>().duration );
 		
 		ShowCurtain( show );
 	}
