@@ -347,7 +347,7 @@ public class PhysicsComponent : FunGridComponent {
 		
 		// The slope is dy/dx converted to degrees; a vertical segment gives an infinite slope and
 		// so 90 degrees.
-		float degAngle = 180*Mathf.Atan(platform.polyLine.derivativeFromT(platformPosition))/3.1415926535897931f;
+		float degAngle = 180*Mathf.Atan(platform.polyLine.derivativeFromT(platformPosition))/Mathf.PI;
 		if(rotationSettings == RotationSettings.RotateTowardsPlatformRotation) {
 			// A factor of 0.5 closes half the gap each step.
 			currentZRot += (degAngle-currentZRot)*rotationTweenFactor;
