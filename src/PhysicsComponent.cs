@@ -169,12 +169,12 @@ public class PhysicsComponent : FunGridComponent {
 		//	We then test against the platforms just like newPos was newly found.
 		
 		ObstacleComponent resultObstacle = null;
-		ObstacleComponent startObstacle;
+		ObstacleComponent hitObstacle;
 		// Offset from a crash point's start to where it hit, so it can be applied to the transform
 		// position directly.
 		Vector2 resultDelta = Vector2.zero;//Will move us from point where base.transform.position intersected to the cliff edge in the normal("original" direction).
-		Vector2 startDelta;
-		float tR;
+		Vector2 hitPoint;
+		float hitT;
 		bool obstacleCollided = false;
 		Vector2 initPos = new Vector2(transform.position.x, transform.position.y);//Is on domain of original character position
 		Vector2 newRef = Vector2.zero;
@@ -189,11 +189,11 @@ public class PhysicsComponent : FunGridComponent {
 		if(!noObstacleCollisions)for(int i = 0; i < activeCrashPoints.Length; i++) {
 			//For each crashpoint we test its walking path against all obstacles,
 			//and keep the collision closest to its crashpoint.
-			if(FunGridManager.obstacleCollision(initPos+activeCrashPoints[i], initPos+speed+activeCrashPoints[i], out startDelta, out startObstacle, out tR, out potentialNewRef)) {
+			if(FunGridManager.obstacleCollision(initPos+activeCrashPoints[i], initPos+speed+activeCrashPoints[i], out hitPoint, out hitObstacle, out hitT, out potentialNewRef)) {
 				obstacleCollided = true;
-				if(resultObstacle == null || (resultObstacle != null && (startDelta-(initPos+activeCrashPoints[i])).sqrMagnitude < (resultDelta).sqrMagnitude)) {
-					resultObstacle = startObstacle;
-					resultDelta = startDelta-(initPos+activeCrashPoints[i]);
+				if(resultObstacle == null || (resultObstacle != null && (hitPoint-(initPos+activeCrashPoints[i])).sqrMagnitude < (resultDelta).sqrMagnitude)) {
+					resultObstacle = hitObstacle;
+					resultDelta = hitPoint-(initPos+activeCrashPoints[i]);
 					newRef = potentialNewRef;
 					crashPointWithSpeedOfResult.Set(activeCrashPoints[i].x, activeCrashPoints[i].y);
 				}
