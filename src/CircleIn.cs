@@ -34,22 +34,22 @@ public class CircleIn : MonoBehaviour {
 		rectTranform = gameObject.GetComponent<RectTransform>();
 
 		//scale down
-		Hashtable arg2 = iTween.Hash("from", gameObject.transform.localScale.x, "to", contractSize, "time", contractDuration, "delay", secondStartdelay, "onupdate", "scaleUpdate", "easetype", iTween.EaseType.easeInQuint);
+		Hashtable contractArgs = iTween.Hash("from", gameObject.transform.localScale.x, "to", contractSize, "time", contractDuration, "delay", secondStartdelay, "onupdate", "scaleUpdate", "easetype", iTween.EaseType.easeInQuint);
 		// With the default values, the fill ends at 1.6 s and the contract runs from 2.7 to 3.4 s.
-		iTween.ValueTo(gameObject, arg2 );
+		iTween.ValueTo(gameObject, contractArgs );
 		
 		//scale explode
 		if(scaleExplode){
 			// With the default values, the contract ends at 2.7 + 0.7 = 3.4 s, the same moment the
 			// expansion starts.
-			Hashtable arg3 = iTween.Hash("from", contractSize, "to", scalexplodeSize, "time", 1.5f, "delay", explodeStartdelay, "onupdate", "scaleUpdate", "easetype", explodeEase);
-			iTween.ValueTo(gameObject, arg3 );
+			Hashtable explodeArgs = iTween.Hash("from", contractSize, "to", scalexplodeSize, "time", 1.5f, "delay", explodeStartdelay, "onupdate", "scaleUpdate", "easetype", explodeEase);
+			iTween.ValueTo(gameObject, explodeArgs );
 			
 			
-			Hashtable arg4 = iTween.Hash("from",1, "to", 0, "time", 1.5f, "delay", explodeStartdelay, "onupdate", "alphaUpdate", "easetype", iTween.EaseType.easeOutQuad);
+			Hashtable fadeArgs = iTween.Hash("from",1, "to", 0, "time", 1.5f, "delay", explodeStartdelay, "onupdate", "alphaUpdate", "easetype", iTween.EaseType.easeOutQuad);
 			// fadeOut only matters when scaleExplode is set.
 			if(fadeOut){
-				iTween.ValueTo(gameObject, arg4 );
+				iTween.ValueTo(gameObject, fadeArgs );
 			}
 		}
 	}
