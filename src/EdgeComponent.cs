@@ -58,11 +58,9 @@ public class EdgeComponent : FunGridComponent {
 		// Queries move into the polyline's local space and results move back; rotation is not
 		// applied.
 		Vector2 original = new Vector2(transform.position.x, transform.position.y);
-		Vector2 ref1;
 		fromPoint -= original;
 		toPoint -= original;
-		bool collided = polyLine.collisionPoint(fromPoint, toPoint, out point, out t, out ref1);
-		reflection = ref1;
+		bool collided = polyLine.collisionPoint(fromPoint, toPoint, out point, out t, out reflection);
 		point += original;
 		return collided;
 	}
@@ -79,15 +77,15 @@ public class EdgeComponent : FunGridComponent {
 	public bool pointFromT(float t, out Vector2 point) {
 		Vector2 original = new Vector2(transform.position.x, transform.position.y);
 		
-		bool returning = polyLine.pointFromT(t, out point);
+		bool found = polyLine.pointFromT(t, out point);
 		point += original;
-		return returning;
+		return found;
 	}
 	public bool pointFromTIncludingPointsOutsidePolyLine(float t, out Vector2 point) {
 		Vector2 original = new Vector2(transform.position.x, transform.position.y);
 		
-		bool returning = polyLine.pointFromTIncludingPointsOutsidePolyLine(t, out point);
+		bool found = polyLine.pointFromTIncludingPointsOutsidePolyLine(t, out point);
 		point += original;
-		return returning;
+		return found;
 	}
 }
