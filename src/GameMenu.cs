@@ -90,10 +90,10 @@ public class GameMenu : GUIElement {
 	
 	public void updateAchievmentsButton()
 	{
-		int achievmentsId = UIBridge.GetNumAchievementsAccomplished();
+		int accomplishedCount = UIBridge.GetNumAchievementsAccomplished();
 		// The sprite name is built from the achievement count, so 3 earned gives "achieve3@2x".
 		// The atlas needs a sprite for every count from zero up.
-		achievmentsButton.GetComponent<UIButton>().normalSprite = "achieve"+ achievmentsId + "@2x";
+		achievmentsButton.GetComponent<UIButton>().normalSprite = "achieve"+ accomplishedCount + "@2x";
 	}
 	
 	public void ShowButtons(bool showAchievementsButton)
