@@ -41,11 +41,11 @@ public class LevelSwordNewUI : MonoBehaviour
 
     float swordHeight;
 
-    CanvasController cc;
+    CanvasController canvasController;
     void Start()
     {
         menuController = GameObject.FindObjectOfType<NewUIMenuController>();
-        cc = GetComponentInParent<CanvasController>();
+        canvasController = GetComponentInParent<CanvasController>();
         rectTransform = GetComponent<RectTransform>();
         initSword();
     }
@@ -57,8 +57,8 @@ public class LevelSwordNewUI : MonoBehaviour
             worldIndex = 0;
         else worldIndex = 1;
 
-        Level l = WorldsManager.Instance.GetLevelInWorld(worldIndex + 1, levelNo);
-        bool actuallyLocked = l.locked;
+        Level level = WorldsManager.Instance.GetLevelInWorld(worldIndex + 1, levelNo);
+        bool actuallyLocked = level.locked;
         Color tint = worldTintColor[worldIndex];
 
 
@@ -72,7 +72,7 @@ public class LevelSwordNewUI : MonoBehaviour
             scabbardLocked.SetActive(true);
             scabbardUnlocked.SetActive(false);
 
-            levelNumberLocked.text = l.levelNumber.ToString();
+            levelNumberLocked.text = level.levelNumber.ToString();
             levelNumberLocked.color = tint;
         }
         else
@@ -82,7 +82,7 @@ public class LevelSwordNewUI : MonoBehaviour
             scabbardLocked.SetActive(false);
             scabbardUnlocked.SetActive(true);
 
-            levelNumber.text = l.levelNumber.ToString();
+            levelNumber.text = level.levelNumber.ToString();
             levelNumber.color = tint;
         }
 
@@ -92,7 +92,7 @@ public class LevelSwordNewUI : MonoBehaviour
         startButton.image.color = tint;
 
         // Columns are 220 units apart starting at x = 100, so level 3 sits at 540.
-        rectTransform.anchoredPosition = new Vector2(100 + (l.levelNumber - 1) * 220, rectTransform.anchoredPosition.y);
+        rectTransform.anchoredPosition = new Vector2(100 + (level.levelNumber - 1) * 220, rectTransform.anchoredPosition.y);
 
         star1.enabled = false;
         star2.enabled = false;
@@ -125,27 +125,27 @@ public class LevelSwordNewUI : MonoBehaviour
 
             // Below 100 the height grows with the percentage, so 50% gives 10 + 40 = 50. From 100
             // up it is 10 + 80, plus 15 for each star at 200, 300 and 400.
-            if (l.record < 100)
+            if (level.record < 100)
             {
-                swordHeight += l.record * 0.8f;
+                swordHeight += level.record * 0.8f;
                 percent.enabled = true;
-                percent.text = l.record.ToString() + "%";
+                percent.text = level.record.ToString() + "%";
             }
             else
             {
                 swordHeight += 80;
                 starBanner.enabled = true;
-                if (l.record >= 200)
+                if (level.record >= 200)
                 {
                     star1.enabled = true;
                     swordHeight += 15;
                 }
-                if (l.record >= 300)
+                if (level.record >= 300)
                 {
                     star2.enabled = true;
                     swordHeight += 15;
                 }
-                if (l.record >= 400)
+                if (level.record >= 400)
                 {
                     star3.enabled = true;
                     swordHeight += 15;
@@ -153,17 +153,17 @@ public class LevelSwordNewUI : MonoBehaviour
             }
 
             // Each saved achievement adds 15, so the top of the range is 10 + 80 + 45 + 45 = 180.
-            if (l.savedAchievements[0])
+            if (level.savedAchievements[0])
             {
                 achievement1.color = tint;
                 swordHeight += 15;
             }
-            if (l.savedAchievements[1])
+            if (level.savedAchievements[1])
             {
                 achievement2.color = tint;
                 swordHeight += 15;
             }
-            if (l.savedAchievements[2])
+            if (level.savedAchievements[2])
             {
                 achievement3.color = tint;
                 swordHeight += 15;
@@ -196,7 +196,7 @@ public class LevelSwordNewUI : MonoBehaviour
         initSword();
         if (sword.canvas.enabled)
         {
-            if (cc.show)
+            if (canvasController.show)
             {
                 showtime += Time.deltaTime;
                 // The 0.2 s delay comes before the column rises at 1500 units/s up to y = 0.
