@@ -5,11 +5,11 @@ public class Ninjastjerne : PhysicsComponent
 
 	Vector2 initSpeed;
 	bool initialized;
-	NinjaTwin[] ninjas;
+	NinjaTwin[] twins;
 	
 	public void init(Vector2 speed){
 		initSpeed = speed;
-		ninjas = FindObjectsOfType(typeof(NinjaTwin)) as NinjaTwin[];
+		twins = FindObjectsOfType(typeof(NinjaTwin)) as NinjaTwin[];
 	}
 	
 	public override void platformCollision ()
@@ -35,11 +35,11 @@ public class Ninjastjerne : PhysicsComponent
 			rotationSpeed = Random.Range(4f,8f);
 			initialized = true;
 		}else if(platform != null){
-			for(int i = 0; i < ninjas.Length; i++)
+			for(int i = 0; i < twins.Length; i++)
 			{
-				if(ninjas[i].starHit(new Vector2(transform.position.x,transform.position.y), this)){
+				if(twins[i].starHit(new Vector2(transform.position.x,transform.position.y), this)){
 					Destroy(gameObject);
-					ninjas[i].screenshake += 3; 
+					twins[i].screenshake += 3; 
 				}
 			}
 			
@@ -48,8 +48,8 @@ public class Ninjastjerne : PhysicsComponent
 				if(FunGridManager.inZone(new Vector2(transform.position.x + activeCrashPoints[p].x, transform.position.y + activeCrashPoints[p].y), out zone) && zone.isKind("tnt"))
 				{
 					SoundManager.PlaySound(SoundManager.SoundType.TNTExplosion);
-					ninjas[0].closeExplosion(new Vector2(zone.transform.position.x, zone.transform.position.y));
-					ninjas[1].closeExplosion(new Vector2(zone.transform.position.x, zone.transform.position.y));
+					twins[0].closeExplosion(new Vector2(zone.transform.position.x, zone.transform.position.y));
+					twins[1].closeExplosion(new Vector2(zone.transform.position.x, zone.transform.position.y));
 					Vector3 posOff = new Vector3(1, 0, 0);
 					Vector3 posVar = new Vector3(1, 1, 0);
 					Spawner.pikselpartikler(new Vector2(zone.transform.position.x, zone.transform.position.y), 120, posOff, posVar, new Vector2(-30, -30), new Vector2(30, 30));
